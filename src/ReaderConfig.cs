@@ -1332,8 +1332,8 @@ namespace uhfreader
             // band's table.
             String sRsPool = CLReader.RFID_OPTION.GetReaderRF(connID);
 
-            // The table is built once. Later calls are no-ops because DIC_RFAddItem returns when
-            // the band key already exists.
+            // The table is built once. Later calls are no-ops because InitDIC_RF returns when the
+            // table is already filled.
             InitDIC_RF();
 
             String sRet = String.Empty;
@@ -1435,13 +1435,18 @@ namespace uhfreader
         /// </summary>
         private void InitDIC_RF()
         {
-            DIC_RFAddItem(0, 920.625f, 924.375f, 0.25f);
+            if (DIC_RF.Count > 0)
+            {
+                return;
+            }
+
+            DIC_RFAddItem(0, 920.125f, 924.875f, 0.25f);
 
             DIC_RFAddItem(1, 840.625f, 844.375f, 0.25f);
 
             DIC_RFAddItem(2, 840.625f, 844.375f, 0.25f);
 
-            DIC_RFAddItem(2, 920.625f, 924.375f, 0.25f);
+            DIC_RFAddItem(2, 920.125f, 924.875f, 0.25f);
 
             DIC_RFAddItem(3, 902.75f, 927.25f, 0.5f);
 
@@ -1460,17 +1465,10 @@ namespace uhfreader
 
         /// <summary>
         /// This builds the channel list for one band, each channel formatted to three decimals. The
-        /// end value is included when the float steps reach it.
+        /// end value is included when the float steps reach it. A band added twice is extended.
         /// </summary>
         private void DIC_RFAddItem(Int32 index,float fStart,float fEnd,float jump)
         {
-            // An existing band is never extended or rebuilt, so repeated InitDIC_RF calls add
-            // nothing.
-            if(DIC_RF.ContainsKey(index))
-            {
-                return;
-            }
-
             List<String> iList = new List<string>();
 
             // The steps accumulate in float, so the "F3" formatting is what keeps the labels like

@@ -52,13 +52,6 @@ namespace uhfreader
         _460800bps = 4
     }
 
-    //接口语言
-    public enum eAPILanguage
-    {
-        Chinese = 0,
-        English = 1
-    }
-
     //导航器上显示的数据内容
     public enum e6BReaderContent
     {
@@ -89,7 +82,7 @@ namespace uhfreader
     //19	38	18	0x03 0x26	924.625	
     //20	39	19	0x03 0x27	924.875	
 
-    public enum GBT_920_to_925MHz
+    public enum eGB_920_to_925MHz
     {
         /// <summary>
         /// The enum value is the zero-based channel index from the table above. Its column 4 is the
@@ -437,6 +430,297 @@ namespace uhfreader
         _843_875f = 13,
         _844_125f = 14,
         _844_375f = 15
+    }
+
+    //GB 840-845MHz + 920-925MHz频点(顺序同ReaderConfig.InitDIC_RF的频段2)
+    public enum eGB_920_to_925MHz_and_GB_840_to_845MHz
+    {
+        /// <summary>
+        /// Indexes 0 to 15 are 840.625 to 844.375 MHz and indexes 16 to 35 are 920.125 to 924.875 MHz, 0.25 MHz apart.
+        /// </summary>
+        _840_625f = 0,
+        _840_875f = 1,
+        _841_125f = 2,
+        _841_375f = 3,
+        _841_625f = 4,
+        _841_875f = 5,
+        _842_125f = 6,
+        _842_375f = 7,
+        _842_625f = 8,
+        _842_875f = 9,
+        _843_125f = 10,
+        _843_375f = 11,
+        _843_625f = 12,
+        _843_875f = 13,
+        _844_125f = 14,
+        _844_375f = 15,
+        _920_125f = 16,
+        _920_375f = 17,
+        _920_625f = 18,
+        _920_875f = 19,
+        _921_125f = 20,
+        _921_375f = 21,
+        _921_625f = 22,
+        _921_875f = 23,
+        _922_125f = 24,
+        _922_375f = 25,
+        _922_625f = 26,
+        _922_875f = 27,
+        _923_125f = 28,
+        _923_375f = 29,
+        _923_625f = 30,
+        _923_875f = 31,
+        _924_125f = 32,
+        _924_375f = 33,
+        _924_625f = 34,
+        _924_875f = 35
+    }
+
+    //JP频点
+    public enum eJP_916_to_921MHz
+    {
+        /// <summary>
+        /// Channels are spaced 1.2 MHz apart: index n is 916.8 + 1.2n MHz.
+        /// </summary>
+        _916_800f = 0,
+        _918_000f = 1,
+        _919_200f = 2,
+        _920_400f = 3
+    }
+
+    //TW频点
+    public enum eTW_922_to_927MHz
+    {
+        /// <summary>
+        /// Channels are spaced 0.25 MHz apart: index n is 922.25 + 0.25n MHz.
+        /// </summary>
+        _922_250f = 0,
+        _922_500f = 1,
+        _922_750f = 2,
+        _923_000f = 3,
+        _923_250f = 4,
+        _923_500f = 5,
+        _923_750f = 6,
+        _924_000f = 7,
+        _924_250f = 8,
+        _924_500f = 9,
+        _924_750f = 10,
+        _925_000f = 11,
+        _925_250f = 12,
+        _925_500f = 13,
+        _925_750f = 14,
+        _926_000f = 15,
+        _926_250f = 16,
+        _926_500f = 17,
+        _926_750f = 18,
+        _927_000f = 19,
+        _927_250f = 20,
+        _927_500f = 21,
+        _927_750f = 22
+    }
+
+    //ID频点
+    public enum eID_923_to_925MHz
+    {
+        /// <summary>
+        /// Channels are spaced 0.25 MHz apart: index n is 923.125 + 0.25n MHz.
+        /// </summary>
+        _923_125f = 0,
+        _923_375f = 1,
+        _923_625f = 2,
+        _923_875f = 3,
+        _924_125f = 4,
+        _924_375f = 5,
+        _924_625f = 6,
+        _924_875f = 7,
+        _925_125f = 8
+    }
+
+    //RUS频点
+    public enum eRUS_866_to_867MHz
+    {
+        /// <summary>
+        /// Channels are spaced 0.2 MHz apart: index n is 866.6 + 0.2n MHz.
+        /// </summary>
+        _866_600f = 0,
+        _866_800f = 1,
+        _867_000f = 2,
+        _867_200f = 3,
+        _867_400f = 4
+    }
+
+    //频段，序号同ReaderConfig.GetReaderRF
+    public enum eRF_Range
+    {
+        GB_920_to_925MHz = 0,
+        GB_840_to_845MHz = 1,
+        GB_920_to_925MHz_and_GB_840_to_845MHz = 2,
+        FCC_902_to_928MHz = 3,
+        ETSI_866_to_868MHz = 4,
+        JP_916_to_921MHz = 5,
+        TW_922_to_927MHz = 6,
+        ID_923_to_925MHz = 7,
+        RUS_866_to_867MHz = 8
+    }
+
+    //工作频点模式
+    public enum eWF_Mode
+    {
+        /// <summary>
+        /// 指定频点，发送 "0|频点,频点"
+        /// </summary>
+        Specified = 0,
+        /// <summary>
+        /// 自动，发送 "1"
+        /// </summary>
+        Auto = 1
+    }
+
+    //读卡类型
+    public enum eReadType
+    {
+        /// <summary>
+        /// 单次读卡
+        /// </summary>
+        Single = 0,
+        /// <summary>
+        /// 连续读卡，直到停止指令
+        /// </summary>
+        Inventory = 1
+    }
+
+    //6C锁定区域
+    public enum eLockArea
+    {
+        DestroyPassword = 0,
+        AccessPassword = 1,
+        EPC = 2,
+        TID = 3,
+        UserData = 4
+    }
+
+    //6C锁定类型
+    public enum eLockType
+    {
+        Unlock = 0,
+        Lock = 1,
+        PermanentUnlock = 2,
+        PermanentLock = 3
+    }
+
+    //GB锁定区域(区号与Tag_GB写数据的区号相同)
+    public enum eLockAreaGB
+    {
+        TagInfo = 0,
+        Coding = 16,
+        Security = 32,
+        UserData = 48
+    }
+
+    //GB锁定类型
+    public enum eLockTypeGB
+    {
+        Readable_Writable = 0,
+        Readable_Unwritable = 1,
+        Unreadable_Writable = 2,
+        Unreadable_Unwritable = 3
+    }
+
+    //读写器工作方式
+    public enum eWorkMode
+    {
+        Server = 0,
+        Client = 1
+    }
+
+    //GPO端口
+    public enum eGPO
+    {
+        GPO1 = 1,
+        GPO2 = 2,
+        GPO3 = 3,
+        GPO4 = 4
+    }
+
+    //GPO电平
+    public enum eGPOState
+    {
+        Low = 0,
+        High = 1
+    }
+
+    //GPI端口
+    public enum eGPI
+    {
+        GPI1 = 1,
+        GPI2 = 2,
+        GPI3 = 3,
+        GPI4 = 4
+    }
+
+    //GPI触发开始条件
+    public enum eTriggerStart
+    {
+        OFF = 0,
+        Low_level = 1,
+        High_level = 2,
+        Rising_edge = 3,
+        Falling_edge = 4,
+        Any_edge = 5
+    }
+
+    //GPI触发后的读卡指令，见ReaderConfig.SetReaderGPIParam
+    public enum eTriggerCode
+    {
+        Single_Antenna_read_EPC = 0,
+        Single_Antenna_read_EPC_and_TID = 1,
+        Double_Antenna_read_EPC = 2,
+        Double_Antenna_read_EPC_and_TID = 3,
+        Four_Antenna_read_EPC = 4,
+        Four_Antenna_read_EPC_and_TID = 5,
+        Eight_Antenna_read_EPC = 6,
+        Eight_Antenna_read_EPC_and_TID = 7,
+        Antenna12_read_EPC = 8,
+        Antenna12_read_EPC_and_TID = 9,
+        Antenna24_read_EPC = 10,
+        Antenna24_read_EPC_and_TID = 11
+    }
+
+    //GPI触发停止条件
+    public enum eTriggerStop
+    {
+        OFF = 0,
+        Low_level = 1,
+        High_level = 2,
+        Rising_edge = 3,
+        Falling_edge = 4,
+        Any_edge = 5,
+        /// <summary>
+        /// 延时停止，延时时间单位10ms
+        /// </summary>
+        Delay = 6
+    }
+
+    //韦根开关
+    public enum eWiegandSwitch
+    {
+        Close = 0,
+        Open = 1
+    }
+
+    //韦根格式
+    public enum eWiegandFormat
+    {
+        Wiegand26 = 0,
+        Wiegand34 = 1,
+        Wiegand66 = 2
+    }
+
+    //韦根输出内容
+    public enum eWiegandDetails
+    {
+        end_of_the_EPC_data = 0,
+        end_of_the_TID_data = 1
     }
 
     #endregion

@@ -299,7 +299,7 @@ namespace uhfreader.MyConnect
         public SerialConnect_WINAPI(string portParam = "COM1:115200"):base()
         {
             ConnectName = portParam;
-            ConnectType = ConnectTypeEnum.SERIAL_PORT;
+            ConnectType = (int)ConnType.SERIAL;
             if (!portParam.EndsWith(":n:8:1"))
             {
                 portParam += ":n:8:1";
@@ -376,11 +376,31 @@ namespace uhfreader.MyConnect
         }
         public override bool SendSingleFrame(BaseFrame frame)
         {
-            return false;
+            frame._485Mac = _485Mac;
+            byte[] data = frame.GetFreamData(Is485);
+            return Write(data) == data.Length;
         }
 
+        /// <summary>
+        /// 接收线程：串口打开期间循环读串口，读到的数据交给拆帧
+        /// </summary>
         public override void StartReceive()
         {
+            new System.Threading.Thread(() =>
+            {
+                while (Opened)
+                {
+                    byte[] data = Read(1024);
+                    if (data.Length > 0)
+                    {
+                        ReceiveData(data, data.Length);
+                    }
+                    else
+                    {
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+            }) { IsBackground = true }.Start();
         }
 
         #endregion
