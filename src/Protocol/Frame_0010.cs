@@ -165,13 +165,4 @@ namespace uhfreader.Protocol
         public Frame_0010_56() : base(0x02, 0x56) { }
         public Frame_0010_56(byte[] frame) : base(frame) { }
     }
-
-    /// <summary>
-    /// TODO
-    /// </summary>
-    public class Frame_0010_FF : BaseFrame
-    {
-        public Frame_0010_FF() : base(0x02, 0xFF) { }
-        public Frame_0010_FF(byte[] frame) : base(frame) { }
-    }
 }

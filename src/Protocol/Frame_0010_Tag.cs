@@ -125,4 +125,13 @@ namespace uhfreader.Protocol
         public Frame_0010_53(string param) : base(0x02, 0x53, param, "") { }
         public Frame_0010_53(byte[] frame) : base(frame) { }
     }
+
+    /// <summary>
+    /// TODO
+    /// </summary>
+    public class Frame_0010_FF : BaseFrame
+    {
+        public Frame_0010_FF() : base(0x02, 0xFF) { }
+        public Frame_0010_FF(byte[] frame) : base(frame) { }
+    }
 }
