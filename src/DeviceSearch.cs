@@ -160,7 +160,21 @@ namespace uhfreader
             lock (this)
             {
                 if (iMsg != null)
-                    iMsg.DeviceInfo(new uhfreader.Models.Device_Model(msg));
+                {
+                    // A datagram that is not a reader's announcement gives no device; letting the
+                    // parse error reach the receive loop would make it rebind the busy port.
+                    uhfreader.Models.Device_Model model;
+                    try
+                    {
+                        model = new uhfreader.Models.Device_Model(msg);
+                    }
+                    catch (Exception)
+                    {
+                        iMsg.DebugMsg("Not a reader announcement.");
+                        return;
+                    }
+                    iMsg.DeviceInfo(model);
+                }
             }
         }
 

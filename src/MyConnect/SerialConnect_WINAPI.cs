@@ -374,15 +374,14 @@ namespace uhfreader.MyConnect
         {
             Close();
         }
-        public override bool SendSingleFrame(BaseFrame frame)
+        protected override bool Send(byte[] data)
         {
-            frame._485Mac = _485Mac;
-            byte[] data = frame.GetFreamData(Is485);
             return Write(data) == data.Length;
         }
 
         /// <summary>
-        /// 接收线程：串口打开期间循环读串口，读到的数据交给拆帧
+        /// 接收线程：串口打开期间循环读串口，读到的数据交给拆帧；每次读1字节，
+        /// 因为读超时为0时ReadFile要读满所要的字节数才返回
         /// </summary>
         public override void StartReceive()
         {
@@ -390,7 +389,7 @@ namespace uhfreader.MyConnect
             {
                 while (Opened)
                 {
-                    byte[] data = Read(1024);
+                    byte[] data = Read(1);
                     if (data.Length > 0)
                     {
                         ReceiveData(data, data.Length);
