@@ -27,7 +27,7 @@ namespace uhfreader
             try
             {
                 //实例化对应的帧
-                BaseFrame obj_1 = (BaseFrame)Assembly.GetExecutingAssembly().CreateInstance("uhfreader.Protocol.Frame_" + commandID, false, System.Reflection.BindingFlags.CreateInstance, null, new object[] { commandID },null,null);
+                BaseFrame obj_1 = (BaseFrame)Assembly.GetExecutingAssembly().CreateInstance("uhfreader.Protocol.Frame_" + commandID, false, System.Reflection.BindingFlags.CreateInstance, null, new object[] { commandParam },null,null);
 
                 //发送请求
                 CLReader.DIC_CONNECT[connID].SendSingleFrame(obj_1);

@@ -92,7 +92,7 @@ namespace uhfreader
                             Byte[] rece_Data = udpClient.Receive(ref ipep);
                             if (rece_Data != null)
                             {
-                                string _RecData = Encoding.ASCII.GetString(rece_Data);
+                                string _RecData = Encoding.Default.GetString(rece_Data);
                                 WriteDebug(_RecData);
                                 WriteDeviceInfo(_RecData);
 
@@ -139,11 +139,12 @@ namespace uhfreader
         /// </summary>
         public void Stop()
         {
-            // Stop assumes Start already created udpClient; calling it earlier throws
+            // The flag is cleared first, so the receive loop woken by Close ends instead of binding
+            // a new socket. Stop assumes Start already created udpClient; calling it earlier throws
             // NullReferenceException on the null socket, which StopSearchDevice swallows.
+            IsStartOrStop = false;
             udpClient.Close();
             udpClient = null;
-            IsStartOrStop = false;
         }
 
         private void WriteDebug(string msg)

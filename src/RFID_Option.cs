@@ -607,9 +607,9 @@ namespace uhfreader
             try
             {
                 // Only clears the flag. No stop frame is sent, and any read in progress runs until
-                // its reply or timeout. On success the method still returns the timeout text,
-                // because returnVal is never replaced.
+                // its reply or timeout.
                 CLReader.DIC_CONNECT[connID].Is6B_6C_Start = false;
+                returnVal = "0|OK";
             }
             catch (Exception )
             {

@@ -157,13 +157,13 @@ namespace uhfreader
                     // '&'. Otherwise '|' opens a new optional-field section.
                     if (data[data.Length - 1].Contains(","))
                     {
-                        // sMain is written in decimal and left-padded to four digits, so 3 becomes
-                        // "25,0003".
-                        Data += "&25," + sMain.ToString().PadLeft(4, '0');
+                        // sMain is written in hex and left-padded to four digits, so 15 becomes
+                        // "25,000f".
+                        Data += "&25," + Convert.ToString(sMain, 16).PadLeft(4, '0');
                     }
                     else
                     {
-                        Data += "|25," + sMain.ToString().PadLeft(4, '0');
+                        Data += "|25," + Convert.ToString(sMain, 16).PadLeft(4, '0');
                     }
                 }
 

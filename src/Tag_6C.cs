@@ -451,8 +451,8 @@ namespace uhfreader
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
                 // The start is sent as 4 big-endian hex digits. The length is sent as a byte in
-                // hex, without padding, so 5 gives "5" but 16 gives "10".
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x");
+                // two hex digits, so 5 gives "05" and 16 gives "10".
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2");
                 if (!string.IsNullOrEmpty(accessPassword))
                 {
                     readParam += "&5," + accessPassword.Trim();
@@ -484,7 +484,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 if (matchWordStartIndex == -1)
@@ -532,7 +532,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
 
                 String sMatchData = "";
                 sMatchData += "02";
@@ -578,7 +578,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x");
+                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x2");
                 if (!string.IsNullOrEmpty(accessPassword))
                 {
                     readParam += "&5," + accessPassword.Trim();
@@ -610,7 +610,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x") + "&";
+                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 if (matchWordStartIndex == -1)
@@ -658,7 +658,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x") + "&";
+                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x2") + "&";
 
                 String sMatchData = "";
                 sMatchData += "02";
@@ -707,8 +707,8 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x");
-                readParam += "&4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x");
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2");
+                readParam += "&4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x2");
                 if (!string.IsNullOrEmpty(accessPassword))
                 {
                     readParam += "&5," + accessPassword.Trim();
@@ -742,8 +742,8 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
-                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x") + "&";
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
+                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 if (matchWordStartIndex == -1)
@@ -793,8 +793,8 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
-                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x") + "&";
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
+                readParam += "4," + GetHexStringByUInt16((ushort)(ReservedReadStart)) + ((byte)(ReservedReadLen)).ToString("x2") + "&";
 
                 String sMatchData = "";
                 sMatchData += "02";
@@ -866,7 +866,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "3," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "02";
                 // This overload has no -1 default. matchWordStartIndex is always scaled by 16, and
@@ -977,7 +977,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x");
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2");
                 string sRet = CLReader.RFID_OPTION.GetEPC(ConnID, ConvertToNewParam(readParam));
                 iRet = this.GetReturn(sRet);
             }
@@ -1006,7 +1006,7 @@ namespace uhfreader
                 // In this path the password option is placed before the data-area option 9, while
                 // the match variants place it last.
                 readParam += "5," + accessPassword.Trim();
-                readParam += "&9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x");
+                readParam += "&9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2");
                 string sRet = CLReader.RFID_OPTION.GetEPC(ConnID, ConvertToNewParam(readParam));
                 iRet = this.GetReturn(sRet);
             }
@@ -1032,7 +1032,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 sMatchData += "0020";
@@ -1067,7 +1067,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 sMatchData += GetHexStringByUInt16((ushort)((matchWordStartIndex + 2) * 16));
@@ -1102,7 +1102,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 sMatchData += GetHexStringByUInt16((ushort)((matchWordStartIndex + 2) * 16));
@@ -1135,7 +1135,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x");
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2");
                 string sRet = CLReader.RFID_OPTION.GetEPC(ConnID, ConvertToNewParam(readParam));
                 iRet = this.GetReturn(sRet);
             }
@@ -1163,7 +1163,7 @@ namespace uhfreader
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
                 readParam += "5," + accessPassword.Trim();
-                readParam += "&9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x");
+                readParam += "&9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2");
                 string sRet = CLReader.RFID_OPTION.GetEPC(ConnID, ConvertToNewParam(readParam));
                 iRet = this.GetReturn(sRet);
             }
@@ -1189,7 +1189,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 sMatchData += "0020";
@@ -1223,7 +1223,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 sMatchData += GetHexStringByUInt16((ushort)((matchWordStartIndex + 2) * 16));
@@ -1258,7 +1258,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "01";
                 sMatchData += GetHexStringByUInt16((ushort)((matchWordStartIndex + 2) * 16));
@@ -1293,7 +1293,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "02";
                 sMatchData += "0000";
@@ -1327,7 +1327,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "02";
                 sMatchData += GetHexStringByUInt16((ushort)(matchWordStartIndex * 16));
@@ -1363,7 +1363,7 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 readParam += "|2,0006&";
-                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x") + "&";
+                readParam += "9," + GetHexStringByUInt16((ushort)(readStart)) + ((byte)(readLen)).ToString("x2") + "&";
                 String sMatchData = "";
                 sMatchData += "02";
                 sMatchData += GetHexStringByUInt16((ushort)(matchWordStartIndex * 16));

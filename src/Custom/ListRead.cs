@@ -84,8 +84,6 @@ namespace uhfreader.Custom
         /// <returns></returns>
         public bool StartRead(int readType, string readParam)
         {
-            // Always returns false, even when reading started; callers cannot use the result as a
-            // success flag.
             bool result = false;
 
             if (readerIDList.Count > 0)
@@ -95,9 +93,11 @@ namespace uhfreader.Custom
                 {
                     case 0:
                         StartSingle(readParam);
+                        result = true;
                         break;
                     case 1:
                         StartWhile(readParam);
+                        result = true;
                         break;
                 }
             }
