@@ -326,9 +326,8 @@ namespace uhfreader
                 }
                 else
                 {
-                    // The length is written as decimal, padded to two digits, and not converted to
-                    // hex. For example, 12 gives "0112".
-                    readParam += "|2,01" + (lenght >= 10 ? lenght.ToString() : "0" + lenght);
+                    // The word count is written as two hex digits. For example, 12 gives "010C".
+                    readParam += "|2,01" + lenght.ToString("X2");
 
                 }
                 if (!string.IsNullOrEmpty(accessPassword))
@@ -2252,14 +2251,13 @@ namespace uhfreader
                     }
                     readParam += (int)v + "|";
                     v = 0;
-                    // Array index i is used as the bit weight here, so index 0 of the high part
-                    // counts as 2^0. This only matches the usual bit order if BinString2ByteArray
-                    // returns the bits in the order this loop expects.
+                    // BinString2ByteArray keeps the string's order, highest bit first, so index i
+                    // of the high part weighs 2^(high bit count - 1 - i).
                     for (int i = 0; i < sprels.Length - 8; i++)
                     {
                         if (sprels[i] == 1)
                         {
-                            v += Math.Pow(2, i);
+                            v += Math.Pow(2, sprels.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2333,7 +2331,7 @@ namespace uhfreader
                     {
                         if (sprels[i] == 1)
                         {
-                            v += Math.Pow(2, i);
+                            v += Math.Pow(2, sprels.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2410,7 +2408,7 @@ namespace uhfreader
                     {
                         if (sprels[i] == 1)
                         {
-                            v += Math.Pow(2, i);
+                            v += Math.Pow(2, sprels.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2480,7 +2478,7 @@ namespace uhfreader
                     {
                         if (sprels[i] == 1)
                         {
-                            v += Math.Pow(2, i);
+                            v += Math.Pow(2, sprels.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2543,7 +2541,7 @@ namespace uhfreader
                     {
                         if (sprels[i] == 1)
                         {
-                            v += Math.Pow(2, i);
+                            v += Math.Pow(2, sprels.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2613,7 +2611,7 @@ namespace uhfreader
                     {
                         if (sprels[i] == 1)
                         {
-                            v += Math.Pow(2, i);
+                            v += Math.Pow(2, sprels.Length - 9 - i);
                         }
                     }
                     int num = (int)v;

@@ -140,9 +140,8 @@ namespace uhfreader
                 string gsResult = Convert.ToInt32(antNum).ToString() + "|" + Convert.ToInt32(readType).ToString();
                 if (lenght != -1)
                 {
-                    // Values 0 to 10 get a leading zero, so 5 becomes "05" and 10 becomes "010".
-                    // Values over 10 are written as they are, so 12 stays "12".
-                    gsResult += "|2,01" + (lenght>10?lenght.ToString() :  "0"+lenght );
+                    // The word count is written as two hex digits, so 5 becomes "05" and 12 "0C".
+                    gsResult += "|2,01" + lenght.ToString("X2");
                 }
                 else
                 {

@@ -55,10 +55,12 @@ namespace uhfreader.Tests
             TestLog log = new TestLog();
             using (StandIn reader = new StandIn())
             {
-                string id = Open(reader, log, "6C EPC=E2000001 TEMP=-5.25 KEY=000102030405060708090A0B0C0D0E0F");
+                string id = Open(reader, log, "6C EPC=E2000001 TEMP=-5.25 KEY=000102030405060708090A0B0C0D0E0F TID=" + new string('7', 80));
                 try
                 {
                     Tag_6C tag6C = CLReader._Tag6C;
+                    // A TID length of 12 words travels as 0x0C.
+                    Assert.Equal(48, Read(log, () => tag6C.GetEPC_TID(id, eAntennaNo.Antenna1, eReadType.Single, 12)).Single().TID.Length);
                     Assert.Equal("-5.25", Read(log, () => tag6C.GetEPC_EM4325_Temperature(id, eAntennaNo.Antenna1, eReadType.Single)).Single().Temperature);
                     // AES-128 of the FIPS-197 example block under the tag's key.
                     G2V2AuthenticateModel g2v2 = new G2V2AuthenticateModel { CSI = 0, Message = "00112233445566778899AABBCCDDEEFF" };
