@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using ReaderStandIn;
 using uhfreader.BelroroInterface;
 using uhfreader.Models;
 using uhfreader.MyConnect;
@@ -27,12 +26,8 @@ namespace uhfreader.Tests
         [Fact]
         public void AnnouncedReaderIsFoundAndMulticastSettingsApply()
         {
-            int port = TestLog.NextPort();
-            string id = "127.0.0.1:" + port;
-            using (StandIn reader = new StandIn())
+            TestLog.WithReader((reader, id) =>
             {
-                reader.Listen(port);
-                Assert.True(CLReader.CreateTcpConn(id, new TestLog()));
                 try
                 {
                     Assert.True(CLReader.StartSearchDevice(this));
@@ -83,9 +78,8 @@ namespace uhfreader.Tests
                 finally
                 {
                     CLReader.StopSearchDevice();
-                    CLReader.CloseConn(id);
                 }
-            }
+            });
         }
 
         [Fact]

@@ -9,29 +9,11 @@ namespace uhfreader.Tests
     /// <summary>Jobs 11, 12, 13, 14, 25: reader settings, Wi-Fi, upgrade, parameters by command id.</summary>
     public class ReaderSettingsTests
     {
-        private static void WithReader(Action<StandIn, string> body)
-        {
-            int port = TestLog.NextPort();
-            string id = "127.0.0.1:" + port;
-            using (StandIn reader = new StandIn())
-            {
-                reader.Listen(port);
-                Assert.True(CLReader.CreateTcpConn(id, new TestLog()));
-                try
-                {
-                    body(reader, id);
-                }
-                finally
-                {
-                    CLReader.CloseConn(id);
-                }
-            }
-        }
 
         [Fact]
         public void ReaderSettingsReadBackAsSet()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 ReaderConfig c = CLReader._Config;
                 string[] info = c.GetReaderInformation(id).Split('|');
@@ -75,7 +57,7 @@ namespace uhfreader.Tests
         [Fact]
         public void RefusedValuesRestoreFactoryAndRestart()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 // A value the frame cannot hold is not sent; one the reader refuses gets its code.
                 Assert.Equal(-3, CLReader._Config.SetReader485(id, "70000"));
@@ -97,7 +79,7 @@ namespace uhfreader.Tests
         [Fact]
         public void UploadSelfCheckHeartbeatOutputAndWhitelist()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 ReaderConfig c = CLReader._Config;
                 Assert.Equal(0, c.SetBreakPointUpload(id, true));
@@ -118,7 +100,7 @@ namespace uhfreader.Tests
         [Fact]
         public void WiFiListGoesToFileAndConnects()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 ReaderConfig c = CLReader._Config;
                 string path = Path.GetTempFileName();
@@ -148,7 +130,7 @@ namespace uhfreader.Tests
         [Fact]
         public void UpgradePacketsAreAcknowledgedByIndex()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 Assert.Equal("0|0", CLReader.PARAM_SET.UpdateApplication(id, 0, new byte[100]));
                 Assert.Equal("0|1", CLReader.PARAM_SET.UpdateApplication(id, 1, new byte[60]));
@@ -161,7 +143,7 @@ namespace uhfreader.Tests
         [Fact]
         public void ConfigIocReachesFramesById()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 ConfigIOC ioc = new ConfigIOC();
                 Assert.Equal("0|OK", ioc.SetParam(id, "0001_04", "10.0.0.5|255.0.0.0|10.0.0.1"));

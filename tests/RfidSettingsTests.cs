@@ -10,30 +10,10 @@ namespace uhfreader.Tests
     {
         private const string ParamError = "-3|Parameters error！";
 
-        /// <summary>Connects to a fresh stand-in, runs the test, closes both.</summary>
-        private static void WithReader(Action<StandIn, string> test)
-        {
-            int port = TestLog.NextPort();
-            string id = "127.0.0.1:" + port;
-            using (StandIn reader = new StandIn())
-            {
-                reader.Listen(port);
-                Assert.True(CLReader.CreateTcpConn(id, new TestLog()));
-                try
-                {
-                    test(reader, id);
-                }
-                finally
-                {
-                    CLReader.CloseConn(id);
-                }
-            }
-        }
-
         [Fact]
         public void RfidSettingsRoundTrip()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 ReaderConfig config = CLReader._Config;
                 Assert.Equal("0|33|16", config.GetReaderProperty(id));
@@ -74,7 +54,7 @@ namespace uhfreader.Tests
         [Fact]
         public void BadSettingsAreRefused()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 RFID_Option rfid = CLReader.RFID_OPTION;
                 // Malformed: the library answers the parameter-error code and sends nothing.
@@ -97,7 +77,7 @@ namespace uhfreader.Tests
         [Fact]
         public void DirectDeviceSettingsRoundTrip()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 RFID_Option rfid = CLReader.RFID_OPTION;
                 Assert.Equal("0|OK", rfid.Set_0101_01(id, "-1|1"));
@@ -133,7 +113,7 @@ namespace uhfreader.Tests
         [Fact]
         public void AuthorizationCodeIsRefused()
         {
-            WithReader((reader, id) =>
+            TestLog.WithReader((reader, id) =>
             {
                 RFID_Option rfid = CLReader.RFID_OPTION;
                 Assert.Equal("253|Failure", rfid.Set_0101_32(id, "0123456789ABCDEF"));

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
+using ReaderStandIn;
 using uhfreader.BelroroInterface;
 using uhfreader.Models;
 using Xunit;
@@ -21,6 +23,26 @@ namespace uhfreader.Tests
         public static int NextPort()
         {
             return Interlocked.Increment(ref _Port);
+        }
+
+        /// <summary>Connects to a fresh stand-in on a port of its own, runs the test, closes both.</summary>
+        public static void WithReader(Action<StandIn, string> test)
+        {
+            int port = NextPort();
+            string id = "127.0.0.1:" + port;
+            using (StandIn reader = new StandIn())
+            {
+                reader.Listen(port);
+                Assert.True(CLReader.CreateTcpConn(id, new TestLog()));
+                try
+                {
+                    test(reader, id);
+                }
+                finally
+                {
+                    CLReader.CloseConn(id);
+                }
+            }
         }
 
         public readonly List<string> Debug = new List<string>();
