@@ -1,3 +1,4 @@
+// Part of the reader stand-in (stubs/ReaderStandIn), a plain stand-in for a reader device; see StandIn.cs.
 using System;
 using System.Collections.Generic;
 using System.Text;

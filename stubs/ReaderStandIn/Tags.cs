@@ -1,3 +1,4 @@
+// Part of the reader stand-in (stubs/ReaderStandIn), a plain stand-in for a reader device; see StandIn.cs.
 // The tags in the stand-in's field and the tag commands (category 0x02: 6C 0x10-0x14, 0x20;
 // 6B 0x40-0x43; GB 0x50-0x53; stop 0xFF).
 //
