@@ -2287,13 +2287,13 @@ namespace uhfreader
                 {
                     sRet += "Double Antenna read EPC and TID|";
                 }
-                else if (sRs[1] == "021000020701")
+                else if (sRs[1] == "021000020F01")
                 {
                     sRet += "Four Antenna read EPC|";
                 }
                 else if (sRs[1] == "021000050F01020006")
                 {
-                    sRet += "Four Antenna read EPC and EPC|";
+                    sRet += "Four Antenna read EPC and TID|";
                 }
                 else
                 {

@@ -163,6 +163,8 @@ namespace uhfreader.Tests
                 Assert.Equal("Chinese", CLReader.GetAPILanguageType());
                 Assert.Equal("-3|参数错误！", CLReader.PARAM_SET.GetReaderInformation("no-such-reader"));
                 Assert.Equal("-3|参数错误！", CLReader.RFID_OPTION.GetReaderRF("no-such-reader"));
+                // The reader's own failure codes are told in the chosen language too.
+                TestLog.WithReader((reader, id) => Assert.Equal("31|参数错误", CLReader.PARAM_SET.SetReaderSerialPortParam(id, "7")));
             }
             finally
             {
