@@ -22,9 +22,10 @@ namespace uhfreader.Tests
                 string id = "127.0.0.1:" + port;
                 Assert.True(CLReader.CreateTcpConn(id, new TestLog()));
                 Assert.Equal("V1.4.2", CLReader._Config.GetReaderBaseBandSoftVersion(id));
+                Assert.Equal("0", CLReader.ChangeHub(id, "0102AB"));
                 // A raw command goes out as given and its reply comes back as hex: result 0, 1.4.2.
                 Assert.Equal("00010402", CLReader.SendCustomCommand(id, "01010000"));
-                Assert.Equal("0", CLReader.ChangeHub(id, "0102AB"));
+                Assert.Equal("0102AB", StandIn.Hex(reader.LastHubPacket));
                 CLReader.CloseConn(id);
                 Assert.False(CLReader.DIC_CONNECT.ContainsKey(id));
 

@@ -63,7 +63,7 @@ namespace uhfreader.Tests
 
                     // Settings given as the multicast text are applied through the connection; a
                     // MessageBox says so when every step succeeded.
-                    Thread setting = new Thread(() => UdpConnect.RdrInfoSetting(id, "^IP:10.0.0.5,MAC:02-00-00-00-00-07,MODE:CLIENT,HOST_SERVER_IP:10.0.0.9,HOST_SERVER_PORT:9190$")) { IsBackground = true };
+                    Thread setting = new Thread(() => UdpConnect.RdrInfoSetting(id, "^IP:10.0.0.5,MAC:02-00-00-00-00-07,MODE:SERVER,Port:9191$")) { IsBackground = true };
                     setting.Start();
                     for (int i = 0; i < 100 && Application.OpenForms.Count == 0; i++)
                         Thread.Sleep(100);
@@ -73,7 +73,7 @@ namespace uhfreader.Tests
                     Assert.True(setting.Join(5000));
                     Assert.Equal("10.0.0.5|255.255.255.0|192.168.1.1", CLReader._Config.GetReaderNetworkPortParam(id));
                     Assert.Equal("02:00:00:00:00:07", CLReader._Config.GetReaderMacParam(id));
-                    Assert.Equal("Client|10.0.0.9|9190", CLReader._Config.GetReaderServerOrClient(id));
+                    Assert.Equal("Server|9191", CLReader._Config.GetReaderServerOrClient(id));
                 }
                 finally
                 {

@@ -160,7 +160,8 @@ namespace ReaderStandIn
                 byte[] sleep = Settings["AutoSleep"];
                 return sleep[0] == 1 ? Ok(sleep) : Ok(new byte[] { 0 });
             });
-            On(0x02, 0x54, (s, d) => { LastHubPacket = d; return Ok(); });
+            // A hub packet is passed on to the hub; the reader sends no reply.
+            On(0x02, 0x54, (s, d) => { LastHubPacket = d; return null; });
             On(0x02, 0x55, (s, d) =>
             {
                 DataReader r = new DataReader(d);
