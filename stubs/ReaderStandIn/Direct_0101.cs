@@ -93,44 +93,21 @@ namespace ReaderStandIn
             On(0x05, 0x32, (s, d) => Fail(Code.Failure));
             On(0x05, 0x33, (s, d) => Fail(Code.Failure));
             On(0x05, 0x34, (s, d) => Fail(Code.Failure));
-            OnSwitch(0x35, 0x36, "BtAutoStart");
-            OnSwitch(0x37, 0x38, "Bluetooth");
-            OnSignal(0x39, 0x3A, "Rc500A");
-            OnSignal(0x3B, 0x3C, "Rc500B");
-            OnSignal(0x3D, 0x3E, "Rc500Felica");
-            OnSignal(0x3F, 0x40, "Rc500Nfc");
+            Setting(0x05, 0x35, 0x36, "BtAutoStart", r => Max(r.U8(), 1));
+            Setting(0x05, 0x37, 0x38, "Bluetooth", r => Max(r.U8(), 1));
+            Setting(0x05, 0x39, 0x3A, "Rc500A", Signal);
+            Setting(0x05, 0x3B, 0x3C, "Rc500B", Signal);
+            Setting(0x05, 0x3D, 0x3E, "Rc500Felica", Signal);
+            Setting(0x05, 0x3F, 0x40, "Rc500Nfc", Signal);
         }
 
-        /// <summary>A 0/1 setting: set stores one byte, get answers it.</summary>
-        private void OnSwitch(byte set, byte get, string key)
+        /// <summary>RC500 signal parameters: not empty, kept with their two-byte length as the get answers them.</summary>
+        private static byte[] Signal(DataReader r)
         {
-            On(0x05, set, (s, d) =>
-            {
-                DataReader r = new DataReader(d);
-                byte value = r.U8();
-                r.End();
-                if (value > 1)
-                    return Fail(Code.ParamError);
-                Settings[key] = d;
-                return Ok();
-            });
-            On(0x05, get, (s, d) => Ok(Settings[key]));
-        }
-
-        /// <summary>RC500 signal parameters: set stores the bytes (two-byte length first), get answers them.</summary>
-        private void OnSignal(byte set, byte get, string key)
-        {
-            On(0x05, set, (s, d) =>
-            {
-                DataReader r = new DataReader(d);
-                byte[] value = r.LenBytes();
-                r.End();
-                if (value.Length == 0)
-                    return Fail(Code.ParamError);
-                Settings[key] = value;
-                return Ok();
-            });
-            On(0x05, get, (s, d) => Ok(WithLength(Settings[key])));
+            byte[] value = r.LenBytes();
+            if (value.Length == 0)
+                throw new System.ArgumentException("Empty");
+            return WithLength(value);
         }
 
         partial void DefaultsDirect()
@@ -140,10 +117,10 @@ namespace ReaderStandIn
             Settings["Buzzer"] = new byte[] { 1 };
             Settings["BtAutoStart"] = new byte[] { 0 };
             Settings["Bluetooth"] = new byte[] { 1 };
-            Settings["Rc500A"] = new byte[] { 0 };
-            Settings["Rc500B"] = new byte[] { 0 };
-            Settings["Rc500Felica"] = new byte[] { 0 };
-            Settings["Rc500Nfc"] = new byte[] { 0 };
+            Settings["Rc500A"] = WithLength(new byte[] { 0 });
+            Settings["Rc500B"] = WithLength(new byte[] { 0 });
+            Settings["Rc500Felica"] = WithLength(new byte[] { 0 });
+            Settings["Rc500Nfc"] = WithLength(new byte[] { 0 });
         }
     }
 }

@@ -43,15 +43,15 @@ namespace ReaderStandIn
                 BE((long)(System.DateTime.Now - _PowerOn).TotalSeconds, 4)));
             On(0x01, 0x01, (s, d) => Ok(BaseBandVersion));
 
-            Setting(0x02, 0x03, "serial", r => Max(r.U8(), 4));
-            Setting(0x04, 0x05, "ip", r => r.Bytes(12));
-            Setting(0x13, 0x06, "mac", r => r.Bytes(6));
+            Setting(0x01, 0x02, 0x03, "serial", r => Max(r.U8(), 4));
+            Setting(0x01, 0x04, 0x05, "ip", r => r.Bytes(12));
+            Setting(0x01, 0x13, 0x06, "mac", r => r.Bytes(6));
             On(0x01, 0x07, (s, d) =>
             {
                 DataReader r = new DataReader(d);
                 byte[] mode = Max(r.U8(), 1);
                 byte[] old = Settings["mode"];
-                byte[] port = Sub(old, 1, 2), host = Sub(old, 3, 4), hostPort = Sub(old, 7, 2);
+                byte[] port = Slice(old, 1, 2), host = Slice(old, 3, 4), hostPort = Slice(old, 7, 2);
                 while (r.More)
                 {
                     byte pid = r.U8();
@@ -127,7 +127,7 @@ namespace ReaderStandIn
             On(0x01, 0x0E, (s, d) => Ok(Settings["wiegand"]));
             // A restarting reader drops the host and answers nothing.
             On(0x01, 0x0F, (s, d) => { s.Close(); return null; });
-            Setting(0x10, 0x11, "utc", r => r.Bytes(8));
+            Setting(0x01, 0x10, 0x11, "utc", r => r.Bytes(8));
             On(0x01, 0x14, (s, d) =>
             {
                 if (Hex(d) != "5AA5A55A")
@@ -135,24 +135,24 @@ namespace ReaderStandIn
                 RestoreDefaults();
                 return Ok();
             });
-            Setting(0x15, 0x16, "485", r => r.Bytes(2));
-            Setting(0x17, 0x18, "breakpoint", r => Max(r.U8(), 1));
+            Setting(0x01, 0x15, 0x16, "485", r => r.Bytes(2));
+            Setting(0x01, 0x17, 0x18, "breakpoint", r => Max(r.U8(), 1));
             // No tags are cached: 1 means nothing to upload.
             On(0x01, 0x1B, (s, d) => Ok(new byte[] { 1 }));
             On(0x01, 0x1C, (s, d) => Ok());
             On(0x01, 0x21, Packet);
-            Setting(0x23, 0x24, "whitelist", r => r.Bytes(1));
+            Setting(0x01, 0x23, 0x24, "whitelist", r => r.Bytes(1));
             On(0x01, 0x2D, (s, d) =>
             {
                 DataReader r = new DataReader(d);
                 byte[] check = Max(r.U8(), 1);
-                byte[] ip = r.More ? r.Bytes(4) : Sub(Settings["selfCheck"], 1, 4);
+                byte[] ip = r.More ? r.Bytes(4) : Slice(Settings["selfCheck"], 1, 4);
                 r.End();
                 Settings["selfCheck"] = Concat(check, ip);
                 return Ok();
             });
             On(0x01, 0x2E, (s, d) => Ok(Settings["selfCheck"]));
-            Setting(0x2F, 0x30, "dhcp", r => Max(r.U8(), 1));
+            Setting(0x01, 0x2F, 0x30, "dhcp", r => Max(r.U8(), 1));
             On(0x01, 0x31, (s, d) =>
             {
                 StringBuilder list = new StringBuilder();
@@ -170,7 +170,7 @@ namespace ReaderStandIn
                 int pages = _WifiList == null ? 0 : (_WifiList.Length + WifiPageSize - 1) / WifiPageSize;
                 if (page >= pages)
                     return Fail(Code.ParamError);
-                byte[] text = Sub(_WifiList, (int)page * WifiPageSize, Math.Min(WifiPageSize, _WifiList.Length - (int)page * WifiPageSize));
+                byte[] text = Slice(_WifiList, (int)page * WifiPageSize, Math.Min(WifiPageSize, _WifiList.Length - (int)page * WifiPageSize));
                 return Ok(BE(page == pages - 1 ? 0xFFFFFFFF : page, 4), WithLength(text));
             });
             On(0x01, 0x33, (s, d) =>
@@ -195,10 +195,10 @@ namespace ReaderStandIn
                 return Fail(Code.Failure);
             });
             On(0x01, 0x34, (s, d) => Ok(new[] { (byte)(Settings["wifiJoined"].Length > 0 ? 1 : 0) }, WithLength(Settings["wifiJoined"])));
-            Setting(0x35, 0x36, "wifiIp", r => r.Bytes(12));
-            Setting(0x37, 0x38, "wifi", r => Max(r.U8(), 1));
-            Setting(0x48, 0x49, "heartbeat", r => r.Bytes(2));
-            Setting(0x52, 0x53, "output", r =>
+            Setting(0x01, 0x35, 0x36, "wifiIp", r => r.Bytes(12));
+            Setting(0x01, 0x37, 0x38, "wifi", r => Max(r.U8(), 1));
+            Setting(0x01, 0x48, 0x49, "heartbeat", r => r.Bytes(2));
+            Setting(0x01, 0x52, 0x53, "output", r =>
             {
                 int start = r.Index;
                 Max(r.U8(), 1);
@@ -238,9 +238,9 @@ namespace ReaderStandIn
         /// A plain setting: the set command stores what read takes from its data (the whole data, or
         /// a failure when read throws or leaves bytes over); the get command answers it.
         /// </summary>
-        private void Setting(byte setMid, byte getMid, string key, Func<DataReader, byte[]> read)
+        private void Setting(byte category, byte setMid, byte getMid, string key, Func<DataReader, byte[]> read)
         {
-            On(0x01, setMid, (s, d) =>
+            On(category, setMid, (s, d) =>
             {
                 DataReader r = new DataReader(d);
                 byte[] value = read(r);
@@ -248,7 +248,7 @@ namespace ReaderStandIn
                 Settings[key] = value;
                 return Ok();
             });
-            On(0x01, getMid, (s, d) => Ok(Settings[key]));
+            On(category, getMid, (s, d) => Ok(Settings[key]));
         }
 
         /// <summary>The value as one byte; past max it throws, which answers the parameter error.</summary>
@@ -257,13 +257,6 @@ namespace ReaderStandIn
             if (value > max)
                 throw new ArgumentException("Out of range");
             return new[] { value };
-        }
-
-        private static byte[] Sub(byte[] data, int index, int count)
-        {
-            byte[] result = new byte[count];
-            Array.Copy(data, index, result, 0, count);
-            return result;
         }
 
         /// <summary>An indexed packet (whitelist, upgrade): index then data; acknowledged by its index.</summary>
