@@ -265,6 +265,7 @@ namespace uhfreader
 
                         obj.Is485 = true;
                         obj._485Mac = byte.Parse(_485Ca[0]);
+                        obj.ConnectName = _485Param;
 
                         obj.log = log;
 

@@ -66,17 +66,18 @@ namespace uhfreader
                 string matchStr = "";
                 //匹配EPC
                 matchStr += "01";//matchType
-                // -1 means start at bit 0x0020, which is word 2 (32 bits in). An explicit index is
-                // also shifted by 2 words, so index 0 gives the same "0020".
+                // The coding area holds a header word, then the EPC: -1 means start at bit 0x0010,
+                // just after the header. An explicit index is shifted by that word, so index 0
+                // gives the same "0010".
                 if (matchWordStartIndex == -1)
                 {
-                    matchStr += "0020";
+                    matchStr += "0010";
                 }
                 else
                 {
-                    // Index 1 gives (1+2)*32 = 96, sent as "0060". The UInt16 cast wraps silently
+                    // Index 1 gives (1+1)*16 = 32, sent as "0020". The UInt16 cast wraps silently
                     // once the product exceeds 65535.
-                    matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 2) * 32));
+                    matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 1) * 16));
                 }
                 // Each hex character is 4 bits, so a 24-character EPC gives 96, sent as one byte.
                 // Strings longer than 63 characters wrap the byte cast.
@@ -169,17 +170,14 @@ namespace uhfreader
                 gsResult += "|2,0006&";
                 string matchStr = "";
                 //匹配EPC
-                matchStr += "10";//matchType
-                // With an index, an extra "10" is sent before the start word, so this form is two
-                // hex digits longer than the -1 form.
+                matchStr += "01";//matchType
                 if (matchWordStartIndex != -1)
                 {
-                    matchStr += "10";
-                    matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 2) * 32));
+                    matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 1) * 16));
                 }
                 else
                 {
-                    matchStr += "0000";
+                    matchStr += "0010";
                 }
                 matchStr += MyHelper.MyString.ByteToString((Byte)(sEPC.Trim().Length * 4));
                 matchStr += sEPC.Trim();
@@ -239,7 +237,7 @@ namespace uhfreader
                 string gsResult = Convert.ToInt32(antNum).ToString() + "|" + Convert.ToInt32(readType).ToString();
                 gsResult += "|2,0006&";
                 //用户数据域
-                gsResult += "3," + Convert.ToInt32(subUserData).ToString("x") + "00" + (readStart > 10 ? readStart.ToString() : "0" + readStart) + (readLen > 10 ? readLen.ToString() : "0" + readLen) ;
+                gsResult += "3," + Convert.ToInt32(subUserData).ToString("X2") + GetHexStringByUInt16((UInt16)readStart) + readLen.ToString("X2");
                 if (!string.IsNullOrEmpty(accessPassword))//需要密码
                 {
                     gsResult += "&5," + accessPassword.Trim();
@@ -261,17 +259,17 @@ namespace uhfreader
                 string gsResult = Convert.ToInt32(antNum).ToString()+ "|" + Convert.ToInt32(readType).ToString();
                 gsResult += "|2,0006&";
                 //用户数据域
-                gsResult += "3," + GetHexStringByUInt16((UInt16)readStart)+((byte)readLen).ToString("x") + "&";
+                gsResult += "3," + Convert.ToInt32(subUserData).ToString("X2") + GetHexStringByUInt16((UInt16)readStart) + readLen.ToString("X2") + "&";
                 string matchStr = "";
                 //匹配EPC
                 matchStr += "01";//matchType
                 if (matchWordStartIndex != -1)
                 {
-                    matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 2) * 32));//起始位置
+                    matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 1) * 16));//起始位置
                 }
                 else
                 {
-                    matchStr += "0020";
+                    matchStr += "0010";
                 }
                 matchStr += MyHelper.MyString.ByteToString((Byte)(sEPC.Trim().Length * 4));
                 matchStr += sEPC.Trim();
@@ -297,7 +295,7 @@ namespace uhfreader
                 string gsResult = Convert.ToInt32(antNum).ToString() + "|" + Convert.ToInt32(readType).ToString();
                 gsResult += "|2,0006&";
                 //用户数据域
-                gsResult += "3," + GetHexStringByUInt16((UInt16)readStart)  + ((byte)readLen).ToString("x") +"&";
+                gsResult += "3," + Convert.ToInt32(subUserData).ToString("X2") + GetHexStringByUInt16((UInt16)readStart) + readLen.ToString("X2") + "&";
                 string matchStr = "";
                 //匹配TID
                 matchStr += "02";//matchType
@@ -372,7 +370,6 @@ namespace uhfreader
                 //匹配EPC
                 matchStr += "10";//matchType
                 // The EPC match start here is (index+1)*16 bits: index 1 gives 32, sent as "0020".
-                // This differs from the read methods, which use (index+2)*32.
                 matchStr += GetHexStringByUInt16((UInt16)((matchWordStartIndex + 1) * 16));
                 matchStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4)); 
                 matchStr += sMatchData.Trim();

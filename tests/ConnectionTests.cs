@@ -108,12 +108,19 @@ namespace uhfreader.Tests
             int port = TestLog.NextPort();
             using (StandIn reader = new StandIn())
             {
+                reader.AddTag("6C EPC=E2000001");
                 reader.Listen(port);
                 string id = "3:127.0.0.1:" + port;
-                TcpConnect conn = new TcpConnect("127.0.0.1:" + port) { Is485 = true, _485Mac = 3 };
+                TestLog log = new TestLog();
+                // Named by its id, as Create485Conn names a 485 connection.
+                TcpConnect conn = new TcpConnect("127.0.0.1:" + port) { Is485 = true, _485Mac = 3, ConnectName = id, log = log };
                 Assert.True(conn.OpenConnect());
                 CLReader.DIC_CONNECT.Add(id, conn);
                 Assert.Equal("V1.4.2", CLReader.PARAM_SET.GetReaderBaseBandSoftVersion(id));
+                // The reader uploads with its station, so the tag reaches the caller.
+                Assert.Equal(0, CLReader._Tag6C.GetEPC(id, eAntennaNo.Antenna1, eReadType.Single));
+                Assert.True(log.WaitReadOvers(1));
+                Assert.Equal("E2000001|" + id, log.Tags[0].EPC + "|" + log.Tags[0].ReaderName);
                 CLReader.CloseConn(id);
             }
         }

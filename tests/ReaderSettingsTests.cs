@@ -109,6 +109,11 @@ namespace uhfreader.Tests
                     Assert.Equal(0, c.SearchWIFI(id));
                     Assert.True(c.RequestWiFiDataToTxt(id, path));
                     Assert.Equal("STANDIN_NET_1,-40,3,1\r\nSTANDIN_NET_2,-62,3,1\r\nSTANDIN_OPEN,-75,0,0\r\n", File.ReadAllText(path));
+                    // A list that fits in one page is written too.
+                    reader.WifiNetworks = new[] { reader.WifiNetworks[1] };
+                    Assert.Equal(0, c.SearchWIFI(id));
+                    Assert.True(c.RequestWiFiDataToTxt(id, path));
+                    Assert.Equal("STANDIN_NET_2,-62,3,1\r\n", File.ReadAllText(path));
                 }
                 finally
                 {

@@ -105,6 +105,9 @@ namespace uhfreader.Tests
                     Assert.Equal(0, tag6C.Destroy_MatchTID(id, eAntennaNo.Antenna1, "ABCDEF01", TidA, 0));
                     tags = Read(log, () => tag6C.GetEPC_TID_UserData(id, eAntennaNo.Antenna1, eReadType.Single, 0, 1));
                     Assert.Equal(EpcB + "ABCD", tags.Single().EPC + tags.Single().UserData);
+                    // An offset is a start word: 10 writes word 10.
+                    Assert.Equal(0, tag6C.WriteUserData(id, eAntennaNo.Antenna1, "1234", 10, "11112222"));
+                    Assert.Equal("1234", Read(log, () => tag6C.GetEPC_TID_UserData(id, eAntennaNo.Antenna1, eReadType.Single, 10, 1)).Single().UserData);
                 }
                 finally
                 {
@@ -176,13 +179,18 @@ namespace uhfreader.Tests
             TestLog log = new TestLog();
             using (StandIn reader = new StandIn())
             {
-                string id = Open(reader, log, "GB EPC=" + EpcA + " TID=" + TidA, "GB EPC=" + EpcB + " TID=" + TidB + " ACCESS=11112222 KILL=ABCDEF01");
+                string id = Open(reader, log, "GB EPC=" + EpcA + " TID=" + TidA + " USER=000100020003000400050006000700080009000A000B000C000D000E000F0010", "GB EPC=" + EpcB + " TID=" + TidB + " ACCESS=11112222 KILL=ABCDEF01");
                 try
                 {
                     Tag_GB tagGB = CLReader._TagGB;
                     List<Tag_Model> tags = Read(log, () => tagGB.GetEPC_TID(id, eAntennaNo.Antenna1, eReadType.Single));
                     Assert.Equal(new[] { EpcA + TidA + "GB", EpcB + TidB + "GB" }, tags.Select(t => t.EPC + t.TID + t.Protocol));
                     Assert.Equal(EpcB, Read(log, () => tagGB.GetEPC_MatchTID(id, eAntennaNo.Antenna1, eReadType.Single, TidB)).Single().EPC);
+                    // EPC matches start after the coding area's header word; user data at start 12.
+                    Assert.Equal(EpcB, Read(log, () => tagGB.GetEPC_MatchEPC(id, eAntennaNo.Antenna1, eReadType.Single, EpcB)).Single().EPC);
+                    Assert.Equal(TidA, Read(log, () => tagGB.GetEPC_TID_MatchEPC(id, eAntennaNo.Antenna1, eReadType.Single, EpcA)).Single().TID);
+                    Tag_Model user = Read(log, () => tagGB.GetEPC_TID_UserData_MatchEPC(id, eAntennaNo.Antenna1, eReadType.Single, 12, 2, EpcA, "0")).Single();
+                    Assert.Equal(EpcA + "000D000E", user.EPC + user.UserData);
 
                     Assert.Equal(0, tagGB.WriteEPC_MatchTID(id, eAntennaNo.Antenna1, "1234", TidA, 0));
                     Assert.Equal(5, tagGB.WriteEPC_MatchTID(id, eAntennaNo.Antenna1, "5678", TidB, 0, "99999999"));

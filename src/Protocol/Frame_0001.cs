@@ -358,7 +358,7 @@ namespace uhfreader.Protocol
     }
 
     /// <summary>
-    /// 获取WiFi列表第index页，应答 "页号(8位十六进制，末页FFFFFFFF)"+文字；没有该页时为 "结果码|失败文字"
+    /// 获取WiFi列表第index页，应答 "页号(8位十六进制，第0页总是00000000，其后的末页FFFFFFFF)"+文字；没有该页时为 "结果码|失败文字"
     /// </summary>
     public class Frame_0001_32 : BaseFrame
     {

@@ -161,7 +161,8 @@ namespace ReaderStandIn
                 _WifiList = Encoding.UTF8.GetBytes(list.ToString());
                 return Ok();
             });
-            // Page n of the list found by the last search; the last page carries index FFFFFFFF.
+            // Page n of the list found by the last search; page 0 always carries index 00000000, a last
+            // page after the first carries FFFFFFFF.
             On(0x01, 0x32, (s, d) =>
             {
                 DataReader r = new DataReader(d);
@@ -171,7 +172,7 @@ namespace ReaderStandIn
                 if (page >= pages)
                     return Fail(Code.ParamError);
                 byte[] text = Slice(_WifiList, (int)page * WifiPageSize, Math.Min(WifiPageSize, _WifiList.Length - (int)page * WifiPageSize));
-                return Ok(BE(page == pages - 1 ? 0xFFFFFFFF : page, 4), WithLength(text));
+                return Ok(BE(page > 0 && page == pages - 1 ? 0xFFFFFFFF : page, 4), WithLength(text));
             });
             On(0x01, 0x33, (s, d) =>
             {

@@ -288,6 +288,9 @@ namespace ReaderStandIn
 
         private readonly object _SendLock = new object();
 
+        /// <summary>The station of the last request in the 485 form; null when it came without one.</summary>
+        public byte? Station;
+
         /// <summary>Set while a read runs; a stop command or a new read clears it.</summary>
         public volatile int ReadGeneration;
 
@@ -366,15 +369,17 @@ namespace ReaderStandIn
             int head = (frame[1] & 0x20) != 0 ? 4 : 3;
             byte[] data = new byte[frame.Length - head - 4];
             Array.Copy(frame, head + 2, data, 0, data.Length);
+            Station = head == 4 ? frame[3] : (byte?)null;
             byte[] reply = _Reader.Dispatch(this, (byte)(frame[1] & 0x0F), frame[2], data);
             if (reply != null)
-                Send(frame[1], frame[2], head == 4 ? frame[3] : (byte?)null, reply);
+                Send(frame[1], frame[2], Station, reply);
         }
 
-        /// <summary>Sends a frame the reader uploads unasked (tags found, end of a read).</summary>
+        /// <summary>Sends a frame the reader uploads unasked (tags found, end of a read), in the 485 form with its station when the requests come so.</summary>
         public void Upload(byte category, byte mid, byte[] data)
         {
-            Send((byte)(category | 0x10), mid, null, data);
+            byte? station = Station;
+            Send((byte)(category | 0x10 | (station.HasValue ? 0x20 : 0)), mid, station, data);
         }
 
         private void Send(byte control, byte mid, byte? station, byte[] data)
