@@ -146,9 +146,7 @@ namespace uhfreader
         {
             lock (DIC_CONNECT)
             {
-                // Count <= MAX_CONNCET_COUNT lets one more connection in than the limit: with the
-                // limit at 200, a 201st entry is still accepted.
-                if (DIC_CONNECT.ContainsKey(serialParam) == false && DIC_CONNECT.Count <= MAX_CONNCET_COUNT)
+                if (DIC_CONNECT.ContainsKey(serialParam) == false && DIC_CONNECT.Count < MAX_CONNCET_COUNT)
                 {
                     BaseConnect obj = new SerialConnect(serialParam);
 
@@ -175,11 +173,11 @@ namespace uhfreader
                         }
                         catch
                         {
-                            // Reached when Add throws, e.g. a duplicate key from a concurrent
-                            // caller; this object is closed and true is returned without it being
-                            // stored.
+                            // Reached when the probe throws after the entry was added: the entry
+                            // is removed again and the connection closed.
+                            DIC_CONNECT.Remove(serialParam);
                             obj.CloseConnect();
-                            return true;
+                            return false;
                         }
                     }
                     else
@@ -206,7 +204,7 @@ namespace uhfreader
             {
                 // Unlike the serial path, the TCP path writes no log message when the key exists
                 // or the limit is hit; it just returns false.
-                if (DIC_CONNECT.ContainsKey(tcpParam) == false && DIC_CONNECT.Count <= MAX_CONNCET_COUNT)
+                if (DIC_CONNECT.ContainsKey(tcpParam) == false && DIC_CONNECT.Count < MAX_CONNCET_COUNT)
                 {
                     BaseConnect obj = new TcpConnect(tcpParam);
 
@@ -227,8 +225,9 @@ namespace uhfreader
                         }
                         catch
                         {
+                            DIC_CONNECT.Remove(tcpParam);
                             obj.CloseConnect();
-                            return true;
+                            return false;
                         }
                     }
                     else
@@ -259,7 +258,7 @@ namespace uhfreader
 
                     // The dictionary key is the full three-part string, so several stations on the
                     // same COM port are separate entries, each opening its own SerialConnect.
-                    if (DIC_CONNECT.ContainsKey(_485Param) == false && DIC_CONNECT.Count <= MAX_CONNCET_COUNT)
+                    if (DIC_CONNECT.ContainsKey(_485Param) == false && DIC_CONNECT.Count < MAX_CONNCET_COUNT)
                     {
                         BaseConnect obj = new SerialConnect(_485Ca[1] + ":" + _485Ca[2]);
 
@@ -284,8 +283,9 @@ namespace uhfreader
                             }
                             catch
                             {
+                                DIC_CONNECT.Remove(_485Param);
                                 obj.CloseConnect();
-                    return true;
+                    return false;
                             }
                         }
                         else
@@ -336,7 +336,7 @@ namespace uhfreader
         {
             lock (DIC_CONNECT)
             {
-                if (DIC_CONNECT.ContainsKey(usbParam) == false && DIC_CONNECT.Count <= MAX_CONNCET_COUNT)
+                if (DIC_CONNECT.ContainsKey(usbParam) == false && DIC_CONNECT.Count < MAX_CONNCET_COUNT)
                 {
                     BaseConnect HidObj = null;
 
@@ -368,8 +368,9 @@ namespace uhfreader
                         }
                         catch
                         {
+                            DIC_CONNECT.Remove(usbParam);
                             HidObj.CloseConnect();
-                            return true;
+                            return false;
                         }
                     }
                     else
@@ -498,8 +499,9 @@ namespace uhfreader
 
             try
             {
-                // Each call replaces LISTENER without closing the previous one, so callers should
-                // call CloseTcpServer first.
+                // A listener left open by an earlier call is closed before it is replaced.
+                if (LISTENER != null)
+                    LISTENER.Close();
                 LISTENER = new Listener(serverIP, serverPort, log);
                 LISTENER.Start();
                 isSucceed = true;
@@ -527,11 +529,14 @@ namespace uhfreader
             if (ISCLOSE_LISTENER_CHILD_CONNECT)
             {
                 // Keys are copied before the loop so CloseConn can remove entries during
-                // iteration. This loop runs without taking the DIC_CONNECT lock.
-                foreach (string key in (new List<string>(DIC_CONNECT.Keys)))
+                // iteration; the DIC_CONNECT lock keeps other threads out meanwhile.
+                lock (DIC_CONNECT)
                 {
-                    if (DIC_CONNECT[key].ConnectType == (int)ConnType.TCPSERVER)
-                        CloseConn(key);
+                    foreach (string key in (new List<string>(DIC_CONNECT.Keys)))
+                    {
+                        if (DIC_CONNECT[key].ConnectType == (int)ConnType.TCPSERVER)
+                            CloseConn(key);
+                    }
                 }
             }
         }

@@ -62,8 +62,8 @@ namespace uhfreader
 
                 //获取本机ip
                 IPAddress[] ipList = GetAllIP();
-                // The index advances on every loop pass, so each rebuild after a failure joins the
-                // group on the next local IPv4 address, cycling round with modulo.
+                // The index advances on every failure, so each rebuild after it joins the group on
+                // the next local IPv4 address, cycling round with modulo.
                 int ip_Index = 0;
 
                 //启动接收
@@ -81,7 +81,10 @@ namespace uhfreader
                             {
                                 // A new UdpClient is bound only after a failure; the first pass
                                 // and every exception set isCreate, so a socket closed elsewhere
-                                // leads to rebind on the next adapter.
+                                // leads to rebind on the next adapter. The old socket is closed
+                                // first, or it would keep the port.
+                                if (udpClient != null)
+                                    udpClient.Close();
                                 udpClient = new UdpClient(_GroupPort);
                                 // An empty ipList (no IPv4 address) makes the modulo throw every
                                 // pass, so the loop keeps logging "Next Network adapter...".
@@ -107,8 +110,8 @@ namespace uhfreader
                         {
                             WriteDebug("Next Network adapter...");
                             isCreate = true;
+                            ip_Index++;
                         }
-                        ip_Index++;
                     }
 
                 });
@@ -123,9 +126,10 @@ namespace uhfreader
                     while (IsStartOrStop && ipList.Length > 1)
                     {
                         Thread.Sleep(3000);
-                        if (udpClient != null)
+                        UdpClient client = udpClient;
+                        if (client != null)
                         {
-                            udpClient.Close();
+                            client.Close();
                         }
                     }
                 });
@@ -140,10 +144,10 @@ namespace uhfreader
         public void Stop()
         {
             // The flag is cleared first, so the receive loop woken by Close ends instead of binding
-            // a new socket. Stop assumes Start already created udpClient; calling it earlier throws
-            // NullReferenceException on the null socket, which StopSearchDevice swallows.
+            // a new socket. Before Start there is no socket to close.
             IsStartOrStop = false;
-            udpClient.Close();
+            if (udpClient != null)
+                udpClient.Close();
             udpClient = null;
         }
 

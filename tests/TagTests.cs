@@ -249,14 +249,16 @@ namespace uhfreader.Tests
                 }
                 try
                 {
-                    // Mode 0 reads each reader once in turn (5 s apart), mode 1 reads each for a while then stops it.
+                    // Mode 0 starts each reader in turn (5 s apart) and leaves it reading, mode 1 reads each for a
+                    // while then stops it; StopRead ends both.
                     foreach (int mode in new[] { 0, 1 })
                     {
                         lock (log)
                             log.Tags.Clear();
-                        Assert.True(list.StartRead(mode, mode.ToString()));
+                        Assert.True(list.StartRead(mode, "1"));
                         Assert.True(Wait.For(log, () => log.Tags.Select(t => t.ReaderName + t.EPC).Distinct().Count() == 2, 8000));
                         list.StopRead();
+                        Assert.True(Wait.Quiet(log));
                     }
                     Assert.Equal(new[] { list.readerIDList[0] + EpcA, list.readerIDList[1] + EpcB }, log.Tags.Select(t => t.ReaderName + t.EPC).Distinct().OrderBy(s => s));
 

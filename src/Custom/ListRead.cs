@@ -86,7 +86,8 @@ namespace uhfreader.Custom
         {
             bool result = false;
 
-            if (readerIDList.Count > 0)
+            // A read already running is not started a second time.
+            if (readerIDList.Count > 0 && !_IsRead)
             {
                 _IsRead = true;
                 switch (readType)
@@ -118,6 +119,9 @@ namespace uhfreader.Custom
                     {
                         lock (_LockStep)
                         {
+                            // StopRead may have run, and Release emptied the list, since the check.
+                            if (!_IsRead)
+                                break;
                             // The antenna parameters and readParam are joined by plain string
                             // concatenation, so readParam must already be in the form GetEPC
                             // expects after the prefix.
@@ -128,7 +132,7 @@ namespace uhfreader.Custom
                                 _Index++;
                             // Releases _LockStep for up to 5 s before the next reader starts.
                             // StopRead's PulseAll ends the wait early; the readers are not stopped
-                            // in between.
+                            // in between, only by StopRead.
                             Monitor.Wait(_LockStep, 5000);
                         }
                     }
@@ -148,17 +152,20 @@ namespace uhfreader.Custom
                 o =>
                 {
                     int _Index = 0;
-                    int _LastID = 0;
+                    string _LastID = null;
                     while (_IsRead)
                     {
                         lock (_LockStep)
                         {
+                            if (!_IsRead)
+                                break;
                             CLReader.RFID_OPTION.GetEPC(readerIDList[_Index], 
                                 dic_ReadANTParam[readerIDList[_Index]] + readParam);
                         
                                 // Remembers which reader was started so it is the one stopped
-                                // after the wait, once _Index has already moved on.
-                                _LastID = _Index;
+                                // after the wait, once _Index has already moved on and Release
+                                // may have emptied the list.
+                                _LastID = readerIDList[_Index];
                            
                             if ((_Index + 1) >= readerIDList.Count)
                                 _Index = 0;
@@ -171,7 +178,7 @@ namespace uhfreader.Custom
                             // before StopReader; a pulse from StopRead cuts this short.
                             Monitor.Wait(_LockStep, _WaitTime);
 
-                            CLReader.RFID_OPTION.StopReader(readerIDList[_LastID]);
+                            CLReader.RFID_OPTION.StopReader(_LastID);
                         }
                     }
                 });
@@ -194,6 +201,9 @@ namespace uhfreader.Custom
                 lock (_LockStep)
                 {
                     Monitor.PulseAll(_LockStep);
+                    // Mode 0 leaves every reader it started reading, so all are stopped here.
+                    foreach (string connID in readerIDList)
+                        CLReader.RFID_OPTION.StopReader(connID);
                 }
             }
             catch (Exception e)
