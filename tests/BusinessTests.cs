@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using uhfreader.Models;
 using uhfreader.MyHelper;
 using Xunit;
@@ -17,6 +19,17 @@ namespace uhfreader.Tests
             Business_EventUpLoad e = new Business_EventUpLoad(data);
             Assert.Equal(3, e.EventType);
             Assert.Equal(TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(1700000000).ToString("yyyyMMddHHmmss"), e.UTC);
+            // The time reads the same where the culture groups digits with a dot.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(e.UTC, new Business_EventUpLoad(data).UTC);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal("7|9|5", e.CurrentEventCount + "|" + e.EventTotalCount + "|" + e.MouldCount);
             Assert.Equal("AABB|CC|DDEEFF|11|22334455", e.MouldTID1 + "|" + e.PlasticNo1 + "|" + e.MouldTID2 + "|" + e.PlasticNo2 + "|" + e.TakeTagEventTID);
 

@@ -155,7 +155,9 @@ namespace uhfreader.Models
 
                 double _UtcTime = -1;
 
-                if (Double.TryParse(_Time, out _UtcTime))
+                // The text always has a dot before the milliseconds, so it is read in the
+                // invariant culture, whatever the thread's culture uses as separators.
+                if (Double.TryParse(_Time, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _UtcTime))
                 {
                     // The 1970 epoch is moved to local time before the seconds are added, so UTC
                     // holds local time, formatted to whole seconds.
