@@ -1324,8 +1324,8 @@ namespace uhfreader
         /// <returns></returns>
         public String GetReaderWorkFrequency(String connID)
         {
-            // The reply is "mode|ch,ch,...", where mode "0" means specified channels and any other
-            // value means auto. The channel numbers are indexes into the band's list in DIC_RF.
+            // The reply is "mode|ch,ch,...", where mode "0" means specified channels and "1"
+            // means auto. The channel numbers are indexes into the band's list in DIC_RF.
             String sRs = CLReader.RFID_OPTION.GetReaderWorkFrequency(connID);
 
             // The band is read separately, because the channel indexes only make sense within that
@@ -1342,9 +1342,9 @@ namespace uhfreader
 
             string[] tMsg = null;
 
-            // If the reply does not split into exactly two parts, tMsg stays null and the channel
-            // loop below has nothing valid to walk.
-            if (sMsg.Length == 2)
+            // A reply that is not "mode|channels" with mode 0 or 1, such as a failure
+            // "code|text", is handed back as it came.
+            if (sMsg.Length == 2 && (sMsg[0].Equals("0") || sMsg[0].Equals("1")))
             {
                 if (sMsg[0].Equals("0"))
                 {
@@ -1357,9 +1357,13 @@ namespace uhfreader
 
                 tMsg = sMsg[1].Split(',');
             }
+            else
+            {
+                return sRs;
+            }
 
             Int32 iPool = -1;
-            // A band reply that is not a number leaves iPool at -1, and no band name is added.
+            // A band reply that is not a number, such as a failure, is handed back as it came.
             if (Int32.TryParse(sRsPool, out iPool))
             {
                 #region GetPool
@@ -1408,6 +1412,10 @@ namespace uhfreader
 
                 #endregion
 
+            }
+            else
+            {
+                return sRsPool;
             }
 
             Int32 iChannel = -1;

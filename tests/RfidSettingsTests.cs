@@ -64,6 +64,8 @@ namespace uhfreader.Tests
                 Assert.Equal(ParamError, rfid.Set_0101_32(id, "not hex"));
                 Assert.Equal(ParamError, rfid.Set_0101_32(id, "0123", 256));
                 Assert.Equal("1,30", rfid.GetANTPowerParam(id).Split('&')[0]);
+                // On no connection the work frequency is that failure, not auto mode.
+                Assert.Equal(ParamError, CLReader._Config.GetReaderWorkFrequency("127.0.0.1:1"));
 
                 // Well formed, but the reader cannot accept it.
                 Assert.Equal(31, CLReader._Config.SetANTPowerParam(id, new Dictionary<int, int> { { 17, 20 } }));
