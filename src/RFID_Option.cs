@@ -911,9 +911,7 @@ namespace uhfreader
         /// <returns></returns>
         public string GetGB(string connID, string param)
         {
-            // Both a timeout and an exception return "". A caller cannot tell these apart from
-            // each other or from an empty reply.
-            string returnVal = "";
+            string returnVal = S_TIMEOUT;
             try
             {
                 BaseFrame frame = new Frame_0010_50(param);
@@ -926,7 +924,7 @@ namespace uhfreader
             }
             catch (Exception)
             {
-                returnVal = "";
+                returnVal = S_EXCPTION;
             }
             return returnVal;
         }

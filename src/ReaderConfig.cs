@@ -2879,12 +2879,12 @@ namespace uhfreader
                 string param = "";
                 //开关 输出格式  数据部分内容  补充0c开始的数据长度 | 开始的数据 | 补充0c结束的数据长度 | 结束的数据
                 param += swith + "|" + outPutFormat + "|" + outDataType + "|";
-                // Each marker is sent as a length in bytes followed by its hex digits. An odd
-                // digit count is rounded up. For example, "0D0A" is sent as "00020D0A" and "ABC"
+                // Each marker is sent as its length in bytes, in four hex digits, followed by its
+                // hex digits. An odd digit count is rounded up. For example, "0D0A" is sent as "00020D0A" and "ABC"
                 // as "0002ABC".
-                param += "000" + ((startData.Length % 2 == 0) ? startData.Length / 2 : (startData.Length + 1) / 2) + startData + "|" +
+                param += ((startData.Length % 2 == 0) ? startData.Length / 2 : (startData.Length + 1) / 2).ToString("X4") + startData + "|" +
                     "00|" + "00" + "|" +
-                    "000" + ((endData.Length % 2 == 0) ? endData.Length / 2 : (endData.Length + 1) / 2) + endData;
+                    ((endData.Length % 2 == 0) ? endData.Length / 2 : (endData.Length + 1) / 2).ToString("X4") + endData;
                 sRs = CLReader.PARAM_SET.SetDataOutputFormat(connID, param);
             }
             catch (Exception)
@@ -3016,14 +3016,17 @@ namespace uhfreader
         private int GetReturn(string sMsg)
         {
             // A null or empty reply gives -1. Otherwise the first '|'-separated field is parsed. A
-            // non-numeric field yields 0, because TryParse sets its output to zero when it fails.
+            // non-numeric field gives -1 too.
             int iRet = -1;
 
             if (!string.IsNullOrEmpty(sMsg)) //非空
             {
                 string[] iMsg = sMsg.Split('|');
 
-                int.TryParse(iMsg[0], out iRet);
+                if (!int.TryParse(iMsg[0], out iRet))
+                {
+                    iRet = -1;
+                }
 
             }
             return iRet;

@@ -3022,9 +3022,10 @@ namespace uhfreader
                 String[] s = sMsg.Split('|');
                 if (s.Length == 2)
                 {
-                    // If TryParse fails it sets iRet to 0, which reads as success. So a reply with
-                    // two fields and a non-numeric code is reported as 0.
-                    int.TryParse(s[0], out iRet);
+                    if (!int.TryParse(s[0], out iRet))
+                    {
+                        iRet = -1;
+                    }
                 }
                 else
                 {

@@ -887,7 +887,10 @@ namespace uhfreader
 
                     if (arrResult.Length >= 2)
                     {
-                        int.TryParse(arrResult[0], out nRet);
+                        if (!int.TryParse(arrResult[0], out nRet))
+                        {
+                            nRet = -1;
+                        }
                     }
                     else
                     {
