@@ -1324,8 +1324,8 @@ namespace uhfreader
         /// <returns></returns>
         public String GetReaderWorkFrequency(String connID)
         {
-            // The reply is "mode|ch,ch,...", where mode "0" means specified channels and any other
-            // value means auto. The channel numbers are indexes into the band's list in DIC_RF.
+            // The reply is "mode|ch,ch,...", where mode "0" means specified channels and "1"
+            // means auto. The channel numbers are indexes into the band's list in DIC_RF.
             String sRs = CLReader.RFID_OPTION.GetReaderWorkFrequency(connID);
 
             // The band is read separately, because the channel indexes only make sense within that
@@ -1342,9 +1342,9 @@ namespace uhfreader
 
             string[] tMsg = null;
 
-            // If the reply does not split into exactly two parts, tMsg stays null and the channel
-            // loop below has nothing valid to walk.
-            if (sMsg.Length == 2)
+            // A reply that is not "mode|channels" with mode 0 or 1, such as a failure
+            // "code|text", is handed back as it came.
+            if (sMsg.Length == 2 && (sMsg[0].Equals("0") || sMsg[0].Equals("1")))
             {
                 if (sMsg[0].Equals("0"))
                 {
@@ -1357,9 +1357,13 @@ namespace uhfreader
 
                 tMsg = sMsg[1].Split(',');
             }
+            else
+            {
+                return sRs;
+            }
 
             Int32 iPool = -1;
-            // A band reply that is not a number leaves iPool at -1, and no band name is added.
+            // A band reply that is not a number, such as a failure, is handed back as it came.
             if (Int32.TryParse(sRsPool, out iPool))
             {
                 #region GetPool
@@ -1408,6 +1412,10 @@ namespace uhfreader
 
                 #endregion
 
+            }
+            else
+            {
+                return sRsPool;
             }
 
             Int32 iChannel = -1;
@@ -2871,12 +2879,12 @@ namespace uhfreader
                 string param = "";
                 //开关 输出格式  数据部分内容  补充0c开始的数据长度 | 开始的数据 | 补充0c结束的数据长度 | 结束的数据
                 param += swith + "|" + outPutFormat + "|" + outDataType + "|";
-                // Each marker is sent as a length in bytes followed by its hex digits. An odd
-                // digit count is rounded up. For example, "0D0A" is sent as "00020D0A" and "ABC"
+                // Each marker is sent as its length in bytes, in four hex digits, followed by its
+                // hex digits. An odd digit count is rounded up. For example, "0D0A" is sent as "00020D0A" and "ABC"
                 // as "0002ABC".
-                param += "000" + ((startData.Length % 2 == 0) ? startData.Length / 2 : (startData.Length + 1) / 2) + startData + "|" +
+                param += ((startData.Length % 2 == 0) ? startData.Length / 2 : (startData.Length + 1) / 2).ToString("X4") + startData + "|" +
                     "00|" + "00" + "|" +
-                    "000" + ((endData.Length % 2 == 0) ? endData.Length / 2 : (endData.Length + 1) / 2) + endData;
+                    ((endData.Length % 2 == 0) ? endData.Length / 2 : (endData.Length + 1) / 2).ToString("X4") + endData;
                 sRs = CLReader.PARAM_SET.SetDataOutputFormat(connID, param);
             }
             catch (Exception)
@@ -3008,14 +3016,17 @@ namespace uhfreader
         private int GetReturn(string sMsg)
         {
             // A null or empty reply gives -1. Otherwise the first '|'-separated field is parsed. A
-            // non-numeric field yields 0, because TryParse sets its output to zero when it fails.
+            // non-numeric field gives -1 too.
             int iRet = -1;
 
             if (!string.IsNullOrEmpty(sMsg)) //非空
             {
                 string[] iMsg = sMsg.Split('|');
 
-                int.TryParse(iMsg[0], out iRet);
+                if (!int.TryParse(iMsg[0], out iRet))
+                {
+                    iRet = -1;
+                }
 
             }
             return iRet;
