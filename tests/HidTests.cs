@@ -1,11 +1,15 @@
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using uhfreader.MyConnect;
 using uhfreader.Protocol;
 using Xunit;
 
 namespace uhfreader.Tests
 {
-    /// <summary>Job 4: USB HID readers (no HID device exists here). Job 5 (SerialConnect_WINAPI) runs on Windows only.</summary>
+    /// <summary>
+    /// Job 4: USB HID readers (no HID device exists here). Job 5 (SerialConnect_WINAPI) opens ports on
+    /// Windows only; the settings it takes from the port text and the DCB it passes are tested.
+    /// </summary>
     public class HidTests
     {
         [Fact]
@@ -18,6 +22,22 @@ namespace uhfreader.Tests
                 Assert.False(CLReader.CreateUsbConn(id, System.IntPtr.Zero, new TestLog()));
                 Assert.False(CLReader.DIC_CONNECT.ContainsKey(id));
             }
+        }
+
+        /// <summary>Win32 codes: parity none, odd, even, mark, space 0..4, one stop bit 0, two 2; a DCB of 28 bytes.</summary>
+        [Fact]
+        public void WinapiSerialSettingsAreWin32s()
+        {
+            Assert.Equal(28, Marshal.SizeOf(typeof(SerialConnect_WINAPI.DCB)));
+            Assert.Equal(8, (int)Marshal.OffsetOf(typeof(SerialConnect_WINAPI.DCB), "flags"));
+            Assert.Equal(18, (int)Marshal.OffsetOf(typeof(SerialConnect_WINAPI.DCB), "ByteSize"));
+
+            SerialConnect_WINAPI port = new SerialConnect_WINAPI("COM1:115200");
+            Assert.Equal(new byte[] { 0, 8, 0 }, new[] { port.Parity, port.ByteSize, port.StopBits });
+            string[] parities = { "n", "o", "e", "m", "s" };
+            for (int i = 0; i < parities.Length; i++)
+                Assert.Equal(i, new SerialConnect_WINAPI("COM1:115200:" + parities[i] + ":8:2").Parity);
+            Assert.Equal(2, new SerialConnect_WINAPI("COM1:115200:n:8:2").StopBits);
         }
 
         /// <summary>Two frames, each longer than a report, go out as reports and come back as the same frames.</summary>

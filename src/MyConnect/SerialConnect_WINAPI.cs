@@ -35,27 +35,14 @@ namespace uhfreader.MyConnect
 
        /// <summary>
        /// Field order and sizes are passed straight to GetCommState and SetCommState, so fields
-       /// must not be reordered, removed or retyped.
+       /// must not be reordered, removed or retyped. The native bit fields (fBinary bit 0, fParity
+       /// bit 1, ...) all live in flags.
        /// </summary>
        [StructLayout(LayoutKind.Sequential)]
        public struct DCB
         {
             public  int DCBlength;
             public  int BaudRate;
-            public  int fBinary;
-            public  int fParity;
-            public  int fOutxCtsFlow;
-            public  int fOutxDsrFlow;
-            public  int fDtrControl;
-            public  int fDsrSensitivity;
-            public  int fTXContinueOnXoff;
-            public  int fOutX;
-            public  int fInX;
-            public  int fErrorChar;
-            public  int fNull;
-            public  int fRtsControl;
-            public  int fAbortOnError;
-            public  int fDummy2;
             public  uint flags;
             public  UInt16 wReserved;
             public  UInt16 XonLim;
@@ -197,7 +184,6 @@ namespace uhfreader.MyConnect
             SetCommTimeouts(hComm, ref ctoTimeOut);
 
             GetCommState(hComm, ref dcb);
-            dcb.fOutxCtsFlow = 0x80000 | 0x200;
             dcb.BaudRate = BaudRate;
             // Clears every flag taken from GetCommState, then sets only binary mode and, below,
             // parity checking.
@@ -213,8 +199,6 @@ namespace uhfreader.MyConnect
             dcb.Parity = Parity;
             dcb.ByteSize = ByteSize;
             dcb.StopBits =  StopBits;
-
-            dcb.fOutxCtsFlow = 0x80000 | 0x200;
 
             // A failed SetCommState returns false with the handle still open and Opened left
             // false.
