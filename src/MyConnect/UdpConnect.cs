@@ -51,9 +51,9 @@ namespace uhfreader.MyConnect
         {
             int Port = 9091;
             string Ip = "230.1.1.116";
-            // Binds local port 5566. A second sender thread in the same process cannot bind it and
-            // fails with a SocketException.
-            UdpClient client = new UdpClient(5566);
+            // Binds a free local port that the system picks, so a second sender thread (a second
+            // RdrInfoUpload) binds one of its own.
+            UdpClient client = new UdpClient(0);
             client.JoinMulticastGroup(IPAddress.Parse(Ip));
             IPEndPoint point = new IPEndPoint(IPAddress.Parse(Ip), Port);
             while (true)
