@@ -168,8 +168,8 @@ namespace uhfreader.MyConnect
                 return false;
             }
 
-            // Reads the current timeouts first so ReadIntervalTimeout keeps its existing value;
-            // only the other four fields are replaced.
+            // Reads the current timeouts first so ReadIntervalTimeout keeps its existing value
+            // when ReadTimeout is set; the other four fields are replaced.
             GetCommTimeouts(hComm, ref ctoTimeOut);
 
             // Each ReadFile returns after at most ReadTimeout milliseconds in total, whatever the
@@ -177,6 +177,12 @@ namespace uhfreader.MyConnect
             // a caller assigns it.
             ctoTimeOut.ReadTotalTimeoutConstant = ReadTimeout;
             ctoTimeOut.ReadTotalTimeoutMultiplier = 0;
+            // Both totals 0 set no total timeout at all; ReadIntervalTimeout MAXDWORD with them
+            // makes ReadFile return at once with the bytes already received.
+            if (ReadTimeout == 0)
+            {
+                ctoTimeOut.ReadIntervalTimeout = -1;
+            }
             // Both write values are 0, so writes get no total timeout.
             ctoTimeOut.WriteTotalTimeoutMultiplier = 0;
             ctoTimeOut.WriteTotalTimeoutConstant = 0;
@@ -365,7 +371,7 @@ namespace uhfreader.MyConnect
 
         /// <summary>
         /// 接收线程：串口打开期间循环读串口，读到的数据交给拆帧；每次读1字节，
-        /// 因为读超时为0时ReadFile要读满所要的字节数才返回
+        /// 设了读超时的ReadFile收到1字节就返回，不必等满超时（读超时为0时立即返回）
         /// </summary>
         public override void StartReceive()
         {
