@@ -197,7 +197,7 @@ namespace uhfreader.MyConnect
             dcb.flags |= 1; //fBinary
 
             // Parity checking is switched on only when Parity is nonzero. 0 means none; Init maps
-            // e, m and s to 1, 2 and 3.
+            // o, e, m and s to 1, 2, 3 and 4.
             if (Parity > 0)
             {
                 dcb.flags |= 0x2;
@@ -308,9 +308,9 @@ namespace uhfreader.MyConnect
             try
             {
                 string[] ary = portParam.Split(':');
-                // Parity letters are lower case and map to byte codes 0-3. Any other letter throws
-                // a KeyNotFoundException, which is wrapped below.
-                Dictionary<string, byte> parityDic = new Dictionary<string, byte> { { "n", 0 }, { "e", 1 }, { "m", 2 }, { "s", 3 } };
+                // Parity letters are lower case and map to the Win32 codes 0-4. Any other letter
+                // throws a KeyNotFoundException, which is wrapped below.
+                Dictionary<string, byte> parityDic = new Dictionary<string, byte> { { "n", 0 }, { "o", 1 }, { "e", 2 }, { "m", 3 }, { "s", 4 } };
 
                 PortNum = ary[0];
                 BaudRate = int.Parse(ary[1]);
