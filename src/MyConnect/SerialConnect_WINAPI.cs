@@ -317,8 +317,8 @@ namespace uhfreader.MyConnect
                 Parity = parityDic[ary[2]];
                 ByteSize = byte.Parse(ary[3]);
                 // Fields past index 4 are ignored. Fewer than five fields throw an
-                // IndexOutOfRangeException.
-                StopBits = byte.Parse(ary[4]);
+                // IndexOutOfRangeException. One stop bit is the Win32 code 0 (ONESTOPBIT), two is 2.
+                StopBits = ary[4] == "1" ? (byte)0 : byte.Parse(ary[4]);
             }
             catch (Exception ex)
             {
