@@ -343,9 +343,11 @@ namespace uhfreader.MyConnect
             try
             {
          
-                // The result of Open is not checked, so this path reports success and logs it even
-                // when the port did not open.
-                this.Open();
+                // A port that did not open (missing, or held by another process) gives false.
+                if (!this.Open())
+                {
+                    return false;
+                }
                 StartReceive();
                 StartProcess();
                 ProcessCallBack();
