@@ -254,9 +254,8 @@ namespace uhfreader.MyConnect
         }
         public bool ClearPortData()
         {
-            // With flags 0 the purge asks for no action, so the result mainly reflects whether the
-            // handle is valid.
-            return hComm != INVALID_HANDLE_VALUE && PurgeComm(hComm, 0);
+            // PURGE_TXCLEAR | PURGE_RXCLEAR: discards what waits in the output and input buffers.
+            return hComm != INVALID_HANDLE_VALUE && PurgeComm(hComm, 0x0004 | 0x0008);
         }
         /// <summary>
         /// 写串口
