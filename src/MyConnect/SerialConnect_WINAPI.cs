@@ -160,8 +160,9 @@ namespace uhfreader.MyConnect
             DCB dcb = new DCB();
             COMMTIMEOUTS ctoTimeOut = new COMMTIMEOUTS();
 
-            // Share mode 0 opens the port exclusively, so this fails while any other process holds
-            // it.
+            // A second Open first closes the handle of the first. Share mode 0 opens the port
+            // exclusively, so this fails while any other process holds it.
+            Close();
             hComm = CreateFile(PortNum, GENERIC_READ | GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
             if (hComm == INVALID_HANDLE_VALUE)
             {
@@ -206,10 +207,10 @@ namespace uhfreader.MyConnect
             dcb.ByteSize = ByteSize;
             dcb.StopBits =  StopBits;
 
-            // A failed SetCommState returns false with the handle still open and Opened left
-            // false.
+            // A failed SetCommState closes the handle and returns false with Opened left false.
             if (!SetCommState(hComm, ref dcb))
             {
+                Close();
                 return false;
             }
             Opened = true;
@@ -224,6 +225,7 @@ namespace uhfreader.MyConnect
             if (hComm != INVALID_HANDLE_VALUE)
             {
                 CloseHandle(hComm);
+                hComm = INVALID_HANDLE_VALUE;
                 Opened = false;
                 return true;
             }
