@@ -217,12 +217,13 @@ namespace uhfreader.MyConnect
             int GroupPort = 9092;
             string Ip = "230.1.1.117";
             // Binds the current value of the static Port, then increments it, so each call uses a
-            // new local port starting at 62345. The client is never closed.
+            // new local port starting at 62345. The client is closed once the text is sent.
             UdpClient client = new UdpClient(Port);
             client.JoinMulticastGroup(IPAddress.Parse(Ip));
             IPEndPoint point = new IPEndPoint(IPAddress.Parse(Ip), GroupPort);
             byte[] InfoData = Encoding.Default.GetBytes(ReaderInfo);
             client.Send(InfoData, InfoData.Length, point);
+            client.Close();
             Port++;
         }
 
@@ -366,7 +367,7 @@ namespace uhfreader.MyConnect
             if (NewIP != string.Empty)
             {
                 // The IP is applied last and keeps the reader's other two network fields. If the
-                // reply does not have three parts, the IP change is skipped without counting as a
+                // reply does not have three parts, the IP change is skipped and counted as a
                 // failure.
                 string strNetPort = "";
                 string getData = CLReader.PARAM_SET.GetReaderNetworkPortParam(ConnID);
@@ -379,11 +380,17 @@ namespace uhfreader.MyConnect
                         backCount++;
                     }
                 }
+                else
+                {
+                    backCount++;
+                }
             }
 
-            // A message appears only when everything succeeds. Failures are silent.
+            // A message shows "0|OK" when everything succeeds, else the count of failed steps.
             if (backCount == 0)
                 MessageBox.Show("0|OK");
+            else
+                MessageBox.Show(backCount + "|Fail");
 
         }
     }
