@@ -24,13 +24,18 @@ namespace uhfreader.Tests
             }
         }
 
-        /// <summary>Win32 codes: parity none, odd, even, mark, space 0..4, one stop bit 0, two 2; a DCB of 28 bytes.</summary>
+        /// <summary>
+        /// Win32 codes: parity none, odd, even, mark, space 0..4, one stop bit 0, two 2; a DCB of 28
+        /// bytes; an OVERLAPPED of 20 bytes in a 32-bit process, 32 in a 64-bit one.
+        /// </summary>
         [Fact]
         public void WinapiSerialSettingsAreWin32s()
         {
             Assert.Equal(28, Marshal.SizeOf(typeof(SerialConnect_WINAPI.DCB)));
             Assert.Equal(8, (int)Marshal.OffsetOf(typeof(SerialConnect_WINAPI.DCB), "flags"));
             Assert.Equal(18, (int)Marshal.OffsetOf(typeof(SerialConnect_WINAPI.DCB), "ByteSize"));
+            System.Type overlapped = typeof(SerialConnect_WINAPI).GetNestedType("OVERLAPPED", System.Reflection.BindingFlags.NonPublic);
+            Assert.Equal(System.IntPtr.Size == 8 ? 32 : 20, Marshal.SizeOf(overlapped));
 
             SerialConnect_WINAPI port = new SerialConnect_WINAPI("COM1:115200");
             Assert.Equal(new byte[] { 0, 8, 0 }, new[] { port.Parity, port.ByteSize, port.StopBits });

@@ -74,11 +74,11 @@ namespace uhfreader.MyConnect
         [StructLayout(LayoutKind.Sequential)]
         private struct OVERLAPPED
         {
-            public  int Internal;
-            public  int InternalHigh;
+            public  IntPtr Internal;
+            public  IntPtr InternalHigh;
             public  int Offset;
             public  int OffsetHigh;
-            public  int hEvent;
+            public  IntPtr hEvent;
         }
         [DllImport("kernel32.dll")]
         static extern int CreateFile(string lpFileName,
