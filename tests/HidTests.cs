@@ -8,7 +8,7 @@ namespace uhfreader.Tests
 {
     /// <summary>
     /// Job 4: USB HID readers (no HID device exists here). Job 5 (SerialConnect_WINAPI) opens ports on
-    /// Windows only; the settings it takes from the port text and the DCB it passes are tested.
+    /// Windows only; the settings it takes from the port text and the structs it passes are tested.
     /// </summary>
     public class HidTests
     {
@@ -29,7 +29,7 @@ namespace uhfreader.Tests
         /// bytes; an OVERLAPPED of 20 bytes in a 32-bit process, 32 in a 64-bit one.
         /// </summary>
         [Fact]
-        public void WinapiSerialSettingsAreWin32s()
+        public void WinapiSerialSettingsTakeWin32Codes()
         {
             Assert.Equal(28, Marshal.SizeOf(typeof(SerialConnect_WINAPI.DCB)));
             Assert.Equal(8, (int)Marshal.OffsetOf(typeof(SerialConnect_WINAPI.DCB), "flags"));
