@@ -94,5 +94,22 @@ namespace uhfreader.Tests
                 Assert.Equal("^IP:10.0.0.5$", Encoding.ASCII.GetString(readers.Receive(ref from)));
             }
         }
+
+        /// <summary>An IP that cannot be set, the reader's network settings not being read, is a failure the box shows.</summary>
+        [Fact]
+        public void SettingsThatFailAreShownAsFailed()
+        {
+            Thread setting = new Thread(() => UdpConnect.RdrInfoSetting("127.0.0.1:1", "^IP:10.0.0.5$")) { IsBackground = true };
+            setting.Start();
+            for (int i = 0; i < 100 && Application.OpenForms.Count == 0; i++)
+                Thread.Sleep(100);
+            Assert.NotEqual(0, Application.OpenForms.Count);
+            Form box = Application.OpenForms[0];
+            // Mono's message box keeps its text in msgbox_text.
+            object text = box.Invoke(new System.Func<object>(() => box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box)));
+            box.Invoke(new System.Action(box.Close));
+            Assert.True(setting.Join(5000));
+            Assert.Equal("1|Fail", text);
+        }
     }
 }
