@@ -35,27 +35,14 @@ namespace uhfreader.MyConnect
 
        /// <summary>
        /// Field order and sizes are passed straight to GetCommState and SetCommState, so fields
-       /// must not be reordered, removed or retyped.
+       /// must not be reordered, removed or retyped. The native bit fields (fBinary bit 0, fParity
+       /// bit 1, ...) all live in flags.
        /// </summary>
        [StructLayout(LayoutKind.Sequential)]
        public struct DCB
         {
             public  int DCBlength;
             public  int BaudRate;
-            public  int fBinary;
-            public  int fParity;
-            public  int fOutxCtsFlow;
-            public  int fOutxDsrFlow;
-            public  int fDtrControl;
-            public  int fDsrSensitivity;
-            public  int fTXContinueOnXoff;
-            public  int fOutX;
-            public  int fInX;
-            public  int fErrorChar;
-            public  int fNull;
-            public  int fRtsControl;
-            public  int fAbortOnError;
-            public  int fDummy2;
             public  uint flags;
             public  UInt16 wReserved;
             public  UInt16 XonLim;
@@ -87,11 +74,11 @@ namespace uhfreader.MyConnect
         [StructLayout(LayoutKind.Sequential)]
         private struct OVERLAPPED
         {
-            public  int Internal;
-            public  int InternalHigh;
+            public  IntPtr Internal;
+            public  IntPtr InternalHigh;
             public  int Offset;
             public  int OffsetHigh;
-            public  int hEvent;
+            public  IntPtr hEvent;
         }
         [DllImport("kernel32.dll")]
         static extern int CreateFile(string lpFileName,
@@ -173,16 +160,17 @@ namespace uhfreader.MyConnect
             DCB dcb = new DCB();
             COMMTIMEOUTS ctoTimeOut = new COMMTIMEOUTS();
 
-            // Share mode 0 opens the port exclusively, so this fails while any other process holds
-            // it.
+            // A second Open first closes the handle of the first. Share mode 0 opens the port
+            // exclusively, so this fails while any other process holds it.
+            Close();
             hComm = CreateFile(PortNum, GENERIC_READ | GENERIC_WRITE, 0, 0, OPEN_EXISTING, 0, 0);
             if (hComm == INVALID_HANDLE_VALUE)
             {
                 return false;
             }
 
-            // Reads the current timeouts first so ReadIntervalTimeout keeps its existing value;
-            // only the other four fields are replaced.
+            // Reads the current timeouts first so ReadIntervalTimeout keeps its existing value
+            // when ReadTimeout is set; the other four fields are replaced.
             GetCommTimeouts(hComm, ref ctoTimeOut);
 
             // Each ReadFile returns after at most ReadTimeout milliseconds in total, whatever the
@@ -190,6 +178,12 @@ namespace uhfreader.MyConnect
             // a caller assigns it.
             ctoTimeOut.ReadTotalTimeoutConstant = ReadTimeout;
             ctoTimeOut.ReadTotalTimeoutMultiplier = 0;
+            // Both totals 0 set no total timeout at all; ReadIntervalTimeout MAXDWORD with them
+            // makes ReadFile return at once with the bytes already received.
+            if (ReadTimeout == 0)
+            {
+                ctoTimeOut.ReadIntervalTimeout = -1;
+            }
             // Both write values are 0, so writes get no total timeout.
             ctoTimeOut.WriteTotalTimeoutMultiplier = 0;
             ctoTimeOut.WriteTotalTimeoutConstant = 0;
@@ -197,7 +191,6 @@ namespace uhfreader.MyConnect
             SetCommTimeouts(hComm, ref ctoTimeOut);
 
             GetCommState(hComm, ref dcb);
-            dcb.fOutxCtsFlow = 0x80000 | 0x200;
             dcb.BaudRate = BaudRate;
             // Clears every flag taken from GetCommState, then sets only binary mode and, below,
             // parity checking.
@@ -205,7 +198,7 @@ namespace uhfreader.MyConnect
             dcb.flags |= 1; //fBinary
 
             // Parity checking is switched on only when Parity is nonzero. 0 means none; Init maps
-            // e, m and s to 1, 2 and 3.
+            // o, e, m and s to 1, 2, 3 and 4.
             if (Parity > 0)
             {
                 dcb.flags |= 0x2;
@@ -214,12 +207,10 @@ namespace uhfreader.MyConnect
             dcb.ByteSize = ByteSize;
             dcb.StopBits =  StopBits;
 
-            dcb.fOutxCtsFlow = 0x80000 | 0x200;
-
-            // A failed SetCommState returns false with the handle still open and Opened left
-            // false.
+            // A failed SetCommState closes the handle and returns false with Opened left false.
             if (!SetCommState(hComm, ref dcb))
             {
+                Close();
                 return false;
             }
             Opened = true;
@@ -234,6 +225,7 @@ namespace uhfreader.MyConnect
             if (hComm != INVALID_HANDLE_VALUE)
             {
                 CloseHandle(hComm);
+                hComm = INVALID_HANDLE_VALUE;
                 Opened = false;
                 return true;
             }
@@ -264,9 +256,8 @@ namespace uhfreader.MyConnect
         }
         public bool ClearPortData()
         {
-            // With flags 0 the purge asks for no action, so the result mainly reflects whether the
-            // handle is valid.
-            return hComm != INVALID_HANDLE_VALUE && PurgeComm(hComm, 0);
+            // PURGE_TXCLEAR | PURGE_RXCLEAR: discards what waits in the output and input buffers.
+            return hComm != INVALID_HANDLE_VALUE && PurgeComm(hComm, 0x0004 | 0x0008);
         }
         /// <summary>
         /// 写串口
@@ -318,17 +309,17 @@ namespace uhfreader.MyConnect
             try
             {
                 string[] ary = portParam.Split(':');
-                // Parity letters are lower case and map to byte codes 0-3. Any other letter throws
-                // a KeyNotFoundException, which is wrapped below.
-                Dictionary<string, byte> parityDic = new Dictionary<string, byte> { { "n", 0 }, { "e", 1 }, { "m", 2 }, { "s", 3 } };
+                // Parity letters are lower case and map to the Win32 codes 0-4. Any other letter
+                // throws a KeyNotFoundException, which is wrapped below.
+                Dictionary<string, byte> parityDic = new Dictionary<string, byte> { { "n", 0 }, { "o", 1 }, { "e", 2 }, { "m", 3 }, { "s", 4 } };
 
                 PortNum = ary[0];
                 BaudRate = int.Parse(ary[1]);
                 Parity = parityDic[ary[2]];
                 ByteSize = byte.Parse(ary[3]);
                 // Fields past index 4 are ignored. Fewer than five fields throw an
-                // IndexOutOfRangeException.
-                StopBits = byte.Parse(ary[4]);
+                // IndexOutOfRangeException. One stop bit is the Win32 code 0 (ONESTOPBIT), two is 2.
+                StopBits = ary[4] == "1" ? (byte)0 : byte.Parse(ary[4]);
             }
             catch (Exception ex)
             {
@@ -353,9 +344,11 @@ namespace uhfreader.MyConnect
             try
             {
          
-                // The result of Open is not checked, so this path reports success and logs it even
-                // when the port did not open.
-                this.Open();
+                // A port that did not open (missing, or held by another process) gives false.
+                if (!this.Open())
+                {
+                    return false;
+                }
                 StartReceive();
                 StartProcess();
                 ProcessCallBack();
@@ -381,7 +374,7 @@ namespace uhfreader.MyConnect
 
         /// <summary>
         /// 接收线程：串口打开期间循环读串口，读到的数据交给拆帧；每次读1字节，
-        /// 因为读超时为0时ReadFile要读满所要的字节数才返回
+        /// 设了读超时的ReadFile收到1字节就返回，不必等满超时（读超时为0时立即返回）
         /// </summary>
         public override void StartReceive()
         {
