@@ -63,14 +63,7 @@ namespace uhfreader.Tests
 
                     // Settings given as the multicast text are applied through the connection; a
                     // MessageBox says so when every step succeeded.
-                    Thread setting = new Thread(() => UdpConnect.RdrInfoSetting(id, "^IP:10.0.0.5,MAC:02-00-00-00-00-07,MODE:SERVER,Port:9191$")) { IsBackground = true };
-                    setting.Start();
-                    for (int i = 0; i < 100 && Application.OpenForms.Count == 0; i++)
-                        Thread.Sleep(100);
-                    Assert.NotEqual(0, Application.OpenForms.Count);
-                    Form box = Application.OpenForms[0];
-                    box.Invoke(new System.Action(box.Close));
-                    Assert.True(setting.Join(5000));
+                    Assert.Equal("0|OK", SettingBoxText(id, "^IP:10.0.0.5,MAC:02-00-00-00-00-07,MODE:SERVER,Port:9191$"));
                     Assert.Equal("10.0.0.5|255.255.255.0|192.168.1.1", CLReader._Config.GetReaderNetworkPortParam(id));
                     Assert.Equal("02:00:00:00:00:07", CLReader._Config.GetReaderMacParam(id));
                     Assert.Equal("Server|9191", CLReader._Config.GetReaderServerOrClient(id));
@@ -99,7 +92,13 @@ namespace uhfreader.Tests
         [Fact]
         public void SettingsThatFailAreShownAsFailed()
         {
-            Thread setting = new Thread(() => UdpConnect.RdrInfoSetting("127.0.0.1:1", "^IP:10.0.0.5$")) { IsBackground = true };
+            Assert.Equal("1|Fail", SettingBoxText("127.0.0.1:1", "^IP:10.0.0.5$"));
+        }
+
+        /// <summary>Applies the settings text through the connection and gives the text of the MessageBox that ends it.</summary>
+        private static object SettingBoxText(string connID, string settings)
+        {
+            Thread setting = new Thread(() => UdpConnect.RdrInfoSetting(connID, settings)) { IsBackground = true };
             setting.Start();
             for (int i = 0; i < 100 && Application.OpenForms.Count == 0; i++)
                 Thread.Sleep(100);
@@ -109,7 +108,7 @@ namespace uhfreader.Tests
             object text = box.Invoke(new System.Func<object>(() => box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box)));
             box.Invoke(new System.Action(box.Close));
             Assert.True(setting.Join(5000));
-            Assert.Equal("1|Fail", text);
+            return text;
         }
     }
 }
