@@ -740,7 +740,7 @@ namespace uhfreader
                 }
                 else
                 {
-                    param = "1|2," + ip.Trim() + "& 3," + port.Trim();
+                    param = "1|2," + ip.Trim() + "&3," + port.Trim();
                 }
                 sRs = CLReader.PARAM_SET.SetReaderServerOrClient(connID, param);
 
@@ -2579,6 +2579,7 @@ namespace uhfreader
         public bool RequestWiFiDataToTxt(String ConnID,string filepath)
         {
             bool bRet = false;
+            System.IO.FileStream fs = null;
             try
             {
                 if (System.IO.File.Exists(filepath))
@@ -2593,7 +2594,7 @@ namespace uhfreader
                 // and the catch returns false.
                 if (firstdata != "" && firstdata.Substring(0, 8) == "00000000")
                 {
-                    System.IO.FileStream fs = new System.IO.FileStream(filepath, System.IO.FileMode.OpenOrCreate);
+                    fs = new System.IO.FileStream(filepath, System.IO.FileMode.OpenOrCreate);
 
                     System.IO.StreamWriter sw = new System.IO.StreamWriter(fs);
                     // Each page starts with an eight-digit hex index, followed by its data. The
@@ -2635,6 +2636,11 @@ namespace uhfreader
             }
             catch
             {
+                // A page that throws inside the loop leaves the file open; it is closed here.
+                if (fs != null)
+                {
+                    fs.Close();
+                }
             }
             return bRet;
         }
