@@ -254,16 +254,16 @@ namespace uhfreader
                     // Expects "Station:COM:BaudRate", e.g. "3:COM4:115200" gives station byte 3 on
                     // port "COM4:115200". Fewer than three parts, or a station outside 0..255,
                     // throws and the outer catch returns false.
-                    string[] _485Ca = _485Param.Split(':');
+                    string[] parts = _485Param.Split(':');
 
                     // The dictionary key is the full three-part string, so several stations on the
                     // same COM port are separate entries, each opening its own SerialConnect.
                     if (DIC_CONNECT.ContainsKey(_485Param) == false && DIC_CONNECT.Count < MAX_CONNCET_COUNT)
                     {
-                        BaseConnect obj = new SerialConnect(_485Ca[1] + ":" + _485Ca[2]);
+                        BaseConnect obj = new SerialConnect(parts[1] + ":" + parts[2]);
 
                         obj.Is485 = true;
-                        obj._485Mac = byte.Parse(_485Ca[0]);
+                        obj._485Mac = byte.Parse(parts[0]);
                         obj.ConnectName = _485Param;
 
                         obj.log = log;
