@@ -585,7 +585,7 @@ namespace uhfreader
 
                 // Blocks until the connection's WaitResponse returns. An unknown connID, a bad hex
                 // string, or a null reply all end in the catch and an empty string.
-                BaseFrame RespObj = (BaseFrame)DIC_CONNECT[connID].WaitResponse<BaseFrame>();
+                BaseFrame RespObj = DIC_CONNECT[connID].WaitResponse<BaseFrame>();
 
                 result = RespObj.GetReturnData();
 
