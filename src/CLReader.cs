@@ -313,15 +313,11 @@ namespace uhfreader
 
             UsbHidConnect UsbHidObj = new UsbHidConnect();
 
-            List<string> list = UsbHidObj.GetDeviceList();
-
-            result.AddRange(list);
+            result.AddRange(UsbHidObj.GetDeviceList());
 
             CH9329HidConnect CH9329HidDObj = new CH9329HidConnect();
 
-            List<string> list1 = CH9329HidDObj.GetDeviceList();
-
-            result.AddRange(list1);
+            result.AddRange(CH9329HidDObj.GetDeviceList());
 
             return result;
         }
@@ -572,9 +568,7 @@ namespace uhfreader
 
                 byte[] byteparam = MyString.StringToByte(param);
                 data.AddRange(byteparam);
-                byte[] CRC = Helper_Protocol.CRC16_8005(byteparam, byteparam.Length);
-
-                data.AddRange(CRC);
+                data.AddRange(Helper_Protocol.CRC16_8005(byteparam, byteparam.Length));
 
                 BaseFrame obj = new BaseFrame(data.ToArray());
 
@@ -585,9 +579,7 @@ namespace uhfreader
 
                 // Blocks until the connection's WaitResponse returns. An unknown connID, a bad hex
                 // string, or a null reply all end in the catch and an empty string.
-                BaseFrame RespObj = DIC_CONNECT[connID].WaitResponse<BaseFrame>();
-
-                result = RespObj.GetReturnData();
+                result = DIC_CONNECT[connID].WaitResponse<BaseFrame>().GetReturnData();
 
             }
             catch (Exception e)
