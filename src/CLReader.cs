@@ -338,7 +338,7 @@ namespace uhfreader
 
                     // HID IDs containing this vendor/product pair are handled by CH9329HidConnect;
                     // every other HID device goes to UsbHidConnect.
-                    if (usbParam.Contains("vid_1a86&pid_e429"))
+                    if (usbParam.Contains(CH9329HidConnect.VID_PID))
                     {
                         HidObj = new CH9329HidConnect(usbParam,Handle);
                     }
