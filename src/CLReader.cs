@@ -638,9 +638,9 @@ namespace uhfreader
         {
             // 0 and 1 match eAPILanguage.Chinese and English; any other stored value reports
             // "Error".
-            if (BaseFrame.LanguageType == 0)
+            if (BaseFrame.LanguageType == (int)eAPILanguage.Chinese)
                 return "Chinese";
-            if (BaseFrame.LanguageType == 1)
+            if (BaseFrame.LanguageType == (int)eAPILanguage.English)
                 return "English";
             return "Error";
         }
