@@ -256,12 +256,12 @@ namespace uhfreader.Custom
                     }
                     // Iterates a copy because entries are removed from readerIDList inside the
                     // loop.
-                    foreach (string datasource in new List<string>(readerIDList))
+                    foreach (string connID in new List<string>(readerIDList))
                     {
-                        CLReader.RFID_OPTION.StopReader(datasource);
-                        CLReader.CloseConn(datasource);
-                        readerIDList.Remove(datasource);
-                        dic_ReadANTParam.Remove(datasource);
+                        CLReader.RFID_OPTION.StopReader(connID);
+                        CLReader.CloseConn(connID);
+                        readerIDList.Remove(connID);
+                        dic_ReadANTParam.Remove(connID);
                     }
                 }
             }
