@@ -27,18 +27,18 @@ namespace uhfreader
             try
             {
                 //实例化对应的帧
-                BaseFrame obj_1 = (BaseFrame)Assembly.GetExecutingAssembly().CreateInstance("uhfreader.Protocol.Frame_" + commandID, false, System.Reflection.BindingFlags.CreateInstance, null, new object[] { commandParam },null,null);
+                BaseFrame frame = (BaseFrame)Assembly.GetExecutingAssembly().CreateInstance("uhfreader.Protocol.Frame_" + commandID, false, System.Reflection.BindingFlags.CreateInstance, null, new object[] { commandParam },null,null);
 
                 //发送请求
-                CLReader.DIC_CONNECT[connID].SendSingleFrame(obj_1);
+                CLReader.DIC_CONNECT[connID].SendSingleFrame(frame);
 
                 //监听回复
-                BaseFrame obj_2 = CLReader.DIC_CONNECT[connID].WaitResponse(commandID);
+                BaseFrame revframe = CLReader.DIC_CONNECT[connID].WaitResponse(commandID);
 
                 // Any failure (unknown connID, no reply, missing frame class) ends with "", so
                 // callers cannot tell a timeout from a bad command.
-                if (obj_2 != null)
-                    result = obj_2.GetReturnData();
+                if (revframe != null)
+                    result = revframe.GetReturnData();
             }
             catch { }
 
@@ -62,16 +62,16 @@ namespace uhfreader
             try
             {
                 //实例化对应的帧
-                BaseFrame obj_1 = (BaseFrame)Assembly.GetExecutingAssembly().CreateInstance("uhfreader.Protocol.Frame_" + commandID);
+                BaseFrame frame = (BaseFrame)Assembly.GetExecutingAssembly().CreateInstance("uhfreader.Protocol.Frame_" + commandID);
 
                 //发送请求
-                CLReader.DIC_CONNECT[connID].SendSingleFrame(obj_1);
+                CLReader.DIC_CONNECT[connID].SendSingleFrame(frame);
 
                 //监听回复
-                BaseFrame obj_2 = CLReader.DIC_CONNECT[connID].WaitResponse(commandID);
+                BaseFrame revframe = CLReader.DIC_CONNECT[connID].WaitResponse(commandID);
 
-                if (obj_2 != null)
-                    result = obj_2.GetReturnData();
+                if (revframe != null)
+                    result = revframe.GetReturnData();
             }
             catch { }
 
