@@ -1371,7 +1371,7 @@ namespace uhfreader
 
             try
             {
-                // Whitelist data is sent in indexed chunks, and each chunk is retried up to three
+                // Whitelist data is sent in indexed chunks, and each chunk is sent up to three
                 // times.
                 Protocol.BaseFrame frame = new Protocol.Frame_0001_21(dataIndex, param);
           
