@@ -1045,10 +1045,10 @@ namespace uhfreader
                 // (-128 to 127) and the second as an unsigned byte. A missing field, extra spaces
                 // or an out-of-range value throws, and the method returns the parameter-error code
                 // without sending anything.
-                string[] merge = param.Split('|');
+                string[] parts = param.Split('|');
                 // The antenna selection is parsed here, before the frame is built. A malformed
                 // param therefore never reaches the reader.
-                BaseFrame frame = new Frame_0101_01(sbyte.Parse(merge[0]), byte.Parse(merge[1]));
+                BaseFrame frame = new Frame_0101_01(sbyte.Parse(parts[0]), byte.Parse(parts[1]));
                 CLReader.DIC_CONNECT[connID].SendSingleFrame(frame);
                 BaseFrame returnFrame = CLReader.DIC_CONNECT[connID].WaitResponse<Frame_0101_01>();
                 if (returnFrame != null)
@@ -1099,8 +1099,8 @@ namespace uhfreader
             {
                 // Needs four '|'-separated fields, each 0 to 255. Fields after the fourth are
                 // ignored, and fewer than four gives the parameter-error code.
-                string[] merge = param.Split('|');
-                BaseFrame frame = new Frame_0101_03(byte.Parse(merge[0]), byte.Parse(merge[1]), byte.Parse(merge[2]), byte.Parse(merge[3]));
+                string[] parts = param.Split('|');
+                BaseFrame frame = new Frame_0101_03(byte.Parse(parts[0]), byte.Parse(parts[1]), byte.Parse(parts[2]), byte.Parse(parts[3]));
                 CLReader.DIC_CONNECT[connID].SendSingleFrame(frame);
                 BaseFrame returnFrame = CLReader.DIC_CONNECT[connID].WaitResponse<Frame_0101_03>();
                 if (returnFrame != null)
@@ -1126,8 +1126,8 @@ namespace uhfreader
             {
                 // Needs two '|'-separated byte fields, even though nothing is written to the
                 // reader. Fields after the second are ignored.
-                string[] merge = param.Split('|');
-                BaseFrame frame = new Frame_0101_04(byte.Parse(merge[0]), byte.Parse(merge[1]));
+                string[] parts = param.Split('|');
+                BaseFrame frame = new Frame_0101_04(byte.Parse(parts[0]), byte.Parse(parts[1]));
                 CLReader.DIC_CONNECT[connID].SendSingleFrame(frame);
                 BaseFrame returnFrame = CLReader.DIC_CONNECT[connID].WaitResponse<Frame_0101_04>();
                 if (returnFrame != null)
@@ -1178,8 +1178,8 @@ namespace uhfreader
             {
                 // Needs two '|'-separated byte fields, each 0 to 255. A bad or missing field gives
                 // the parameter-error code, and no frame is sent.
-                string[] merge = param.Split('|');
-                BaseFrame frame = new Frame_0101_06(byte.Parse(merge[0]), byte.Parse(merge[1]));
+                string[] parts = param.Split('|');
+                BaseFrame frame = new Frame_0101_06(byte.Parse(parts[0]), byte.Parse(parts[1]));
                 CLReader.DIC_CONNECT[connID].SendSingleFrame(frame);
                 BaseFrame returnFrame = CLReader.DIC_CONNECT[connID].WaitResponse<Frame_0101_06>();
                 if (returnFrame != null)
