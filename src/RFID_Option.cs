@@ -1042,7 +1042,7 @@ namespace uhfreader
             try
             {
                 // The param must be two '|'-separated fields. The first is parsed as a signed byte
-                // (-128 to 127) and the second as an unsigned byte. A missing field, extra spaces
+                // (-128 to 127) and the second as an unsigned byte. A missing field, a non-number
                 // or an out-of-range value throws, and the method returns the parameter-error code
                 // without sending anything.
                 string[] parts = param.Split('|');
@@ -1676,15 +1676,15 @@ namespace uhfreader
         private void StartRead6B_6C(string connID,string param6C,string param6B)
         {
             // Runs the combined poll on a pool thread so the caller returns at once. The
-            // connection object is captured once here, so later changes to the dictionary entry
-            // for this ID do not affect a loop already running.
+            // connection object is captured once here for the flag and the lock, but each read
+            // in the loop looks this ID up in the dictionary again.
             BaseConnect nowConnect = CLReader.DIC_CONNECT[connID];
             object waitObject = nowConnect._6B_6CLock;
             ThreadPool.QueueUserWorkItem(new WaitCallback((o) =>
             {
                 // The flag is read only at the top of each pass. Clearing it through STOP_6C_6B
                 // lets the current pass finish both reads and both waits before the loop ends,
-                // which can take up to about twenty seconds after the two timed waits.
+                // which can take both reads plus up to twenty seconds of the two timed waits.
                 while (nowConnect.Is6B_6C_Start)
                 {
                     #region 164功能函数(-2超时，-3参数错误，之后是数据)
