@@ -25,22 +25,22 @@ namespace uhfreader
         {
             string newParam = "";
             int antNo = 0;
-            string[] vs = oldParam.Split('|');
+            string[] fields = oldParam.Split('|');
             // Strings with no '|' are returned unchanged, so the antenna conversion is applied
             // only to the "antenna|type|..." form.
-            if (vs.Length >= 2)
+            if (fields.Length >= 2)
             {
-                antNo = Convert.ToInt32(vs[0]);
+                antNo = Convert.ToInt32(fields[0]);
                 antNo = Tag_6C.NewAntCheck(antNo);
                 newParam += antNo + "|";
 
                 // This is the part of the antenna value that NewAntCheck removed, counted in units
                 // of 256. For example, 0x0101 reduced to 1 gives (257 - 1) / 256 = 1, sent as
                 // "0001".
-                int extraAnt = (Convert.ToInt32(vs[0]) - antNo) / 256;
-                for (int i = 1; i < vs.Length; i++)
+                int extraAnt = (Convert.ToInt32(fields[0]) - antNo) / 256;
+                for (int i = 1; i < fields.Length; i++)
                 {
-                    newParam += vs[i] + "|";
+                    newParam += fields[i] + "|";
                 }
                 newParam = newParam.TrimEnd('|');
 
@@ -49,7 +49,7 @@ namespace uhfreader
                     // If the last field already holds a "key,value" option, the antenna option is
                     // joined to it with '&'. Otherwise it starts a new '|' field. This keeps every
                     // option inside the final option field.
-                    if (vs[vs.Length - 1].Contains(","))
+                    if (fields[fields.Length - 1].Contains(","))
                     {
                         if (string.IsNullOrEmpty(key))
                         {
