@@ -2237,12 +2237,12 @@ namespace uhfreader
                     // extended antenna mask sent as the "3," option. For example, 0x0301 gives
                     // legacy value 1 and extended mask 0x0003, written as "0003".
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] sprels = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
                     int util = 7;
-                    for (int i = sprels.Length - 8; i < sprels.Length; i++)
+                    for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
                             v += Math.Pow(2, util);
                         }
@@ -2252,11 +2252,11 @@ namespace uhfreader
                     v = 0;
                     // BinString2ByteArray keeps the string's order, highest bit first, so index i
                     // of the high part weighs 2^(high bit count - 1 - i).
-                    for (int i = 0; i < sprels.Length - 8; i++)
+                    for (int i = 0; i < bits.Length - 8; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, sprels.Length - 9 - i);
+                            v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2313,12 +2313,12 @@ namespace uhfreader
                 if (Convert.ToInt32(antNum) > 255)
                 {
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] sprels = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
                     int util = 7;
-                    for (int i = sprels.Length - 8; i < sprels.Length; i++)
+                    for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
                             v += Math.Pow(2, util);
                         }
@@ -2326,11 +2326,11 @@ namespace uhfreader
                     }
                     readParam += (int)v + "|";
                     v = 0;
-                    for (int i = 0; i < sprels.Length - 8; i++)
+                    for (int i = 0; i < bits.Length - 8; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, sprels.Length - 9 - i);
+                            v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2390,12 +2390,12 @@ namespace uhfreader
                 if (Convert.ToInt32(antNum) > 255)
                 {
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] sprels = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
                     int util = 7;
-                    for (int i = sprels.Length - 8; i < sprels.Length; i++)
+                    for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
                             v += Math.Pow(2, util);
                         }
@@ -2403,11 +2403,11 @@ namespace uhfreader
                     }
                     readParam += (int)v + "|";
                     v = 0;
-                    for (int i = 0; i < sprels.Length - 8; i++)
+                    for (int i = 0; i < bits.Length - 8; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, sprels.Length - 9 - i);
+                            v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2460,12 +2460,12 @@ namespace uhfreader
                 if (Convert.ToInt32(antNum) > 255)
                 {
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] sprels = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
                     int util = 7;
-                    for (int i = sprels.Length - 8; i < sprels.Length; i++)
+                    for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
                             v += Math.Pow(2, util);
                         }
@@ -2473,11 +2473,11 @@ namespace uhfreader
                     }
                     readParam += (int)v + "|";
                     v = 0;
-                    for (int i = 0; i < sprels.Length - 8; i++)
+                    for (int i = 0; i < bits.Length - 8; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, sprels.Length - 9 - i);
+                            v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2523,12 +2523,12 @@ namespace uhfreader
                 if (Convert.ToInt32(antNum) > 255)
                 {
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] sprels = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
                     int util = 7;
-                    for (int i = sprels.Length - 8; i < sprels.Length; i++)
+                    for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
                             v += Math.Pow(2, util);
                         }
@@ -2536,11 +2536,11 @@ namespace uhfreader
                     }
                     readParam += (int)v + "|";
                     v = 0;
-                    for (int i = 0; i < sprels.Length - 8; i++)
+                    for (int i = 0; i < bits.Length - 8; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, sprels.Length - 9 - i);
+                            v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
@@ -2593,12 +2593,12 @@ namespace uhfreader
                 if (Convert.ToInt32(antNum) > 255)
                 {
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] sprels = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
                     int util = 7;
-                    for (int i = sprels.Length - 8; i < sprels.Length; i++)
+                    for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
                             v += Math.Pow(2, util);
                         }
@@ -2606,11 +2606,11 @@ namespace uhfreader
                     }
                     readParam += (int)v + "|";
                     v = 0;
-                    for (int i = 0; i < sprels.Length - 8; i++)
+                    for (int i = 0; i < bits.Length - 8; i++)
                     {
-                        if (sprels[i] == 1)
+                        if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, sprels.Length - 9 - i);
+                            v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
                     int num = (int)v;
