@@ -2239,14 +2239,14 @@ namespace uhfreader
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
                     byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
-                    int util = 7;
+                    int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
                         if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, util);
+                            v += Math.Pow(2, exponent);
                         }
-                        util--;
+                        exponent--;
                     }
                     readParam += (int)v + "|";
                     v = 0;
@@ -2315,14 +2315,14 @@ namespace uhfreader
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
                     byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
-                    int util = 7;
+                    int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
                         if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, util);
+                            v += Math.Pow(2, exponent);
                         }
-                        util--;
+                        exponent--;
                     }
                     readParam += (int)v + "|";
                     v = 0;
@@ -2392,14 +2392,14 @@ namespace uhfreader
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
                     byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
-                    int util = 7;
+                    int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
                         if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, util);
+                            v += Math.Pow(2, exponent);
                         }
-                        util--;
+                        exponent--;
                     }
                     readParam += (int)v + "|";
                     v = 0;
@@ -2462,14 +2462,14 @@ namespace uhfreader
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
                     byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
-                    int util = 7;
+                    int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
                         if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, util);
+                            v += Math.Pow(2, exponent);
                         }
-                        util--;
+                        exponent--;
                     }
                     readParam += (int)v + "|";
                     v = 0;
@@ -2525,14 +2525,14 @@ namespace uhfreader
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
                     byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
-                    int util = 7;
+                    int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
                         if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, util);
+                            v += Math.Pow(2, exponent);
                         }
-                        util--;
+                        exponent--;
                     }
                     readParam += (int)v + "|";
                     v = 0;
@@ -2595,14 +2595,14 @@ namespace uhfreader
                     string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
                     byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
                     double v = 0;
-                    int util = 7;
+                    int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
                     {
                         if (bits[i] == 1)
                         {
-                            v += Math.Pow(2, util);
+                            v += Math.Pow(2, exponent);
                         }
-                        util--;
+                        exponent--;
                     }
                     readParam += (int)v + "|";
                     v = 0;
