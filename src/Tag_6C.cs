@@ -2236,8 +2236,7 @@ namespace uhfreader
                     // form become the legacy antenna number, and the higher bits become the
                     // extended antenna mask sent as the "3," option. For example, 0x0301 gives
                     // legacy value 1 and extended mask 0x0003, written as "0003".
-                    string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(Convert.ToString(Convert.ToInt32(antNum), 2));
                     double v = 0;
                     int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
@@ -2312,8 +2311,7 @@ namespace uhfreader
                 string MoreAnt = null;
                 if (Convert.ToInt32(antNum) > 255)
                 {
-                    string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(Convert.ToString(Convert.ToInt32(antNum), 2));
                     double v = 0;
                     int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
@@ -2389,8 +2387,7 @@ namespace uhfreader
                 string MoreAnt = null;
                 if (Convert.ToInt32(antNum) > 255)
                 {
-                    string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(Convert.ToString(Convert.ToInt32(antNum), 2));
                     double v = 0;
                     int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
@@ -2459,8 +2456,7 @@ namespace uhfreader
                 string MoreAnt = null;
                 if (Convert.ToInt32(antNum) > 255)
                 {
-                    string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(Convert.ToString(Convert.ToInt32(antNum), 2));
                     double v = 0;
                     int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
@@ -2522,8 +2518,7 @@ namespace uhfreader
                 string MoreAnt = null;
                 if (Convert.ToInt32(antNum) > 255)
                 {
-                    string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(Convert.ToString(Convert.ToInt32(antNum), 2));
                     double v = 0;
                     int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
@@ -2592,8 +2587,7 @@ namespace uhfreader
                 string MoreAnt = null;
                 if (Convert.ToInt32(antNum) > 255)
                 {
-                    string temp = Convert.ToString(Convert.ToInt32(antNum), 2);
-                    byte[] bits = MyHelper.MyString.BinString2ByteArray(temp);
+                    byte[] bits = MyHelper.MyString.BinString2ByteArray(Convert.ToString(Convert.ToInt32(antNum), 2));
                     double v = 0;
                     int exponent = 7;
                     for (int i = bits.Length - 8; i < bits.Length; i++)
