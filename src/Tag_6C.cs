@@ -2258,8 +2258,7 @@ namespace uhfreader
                             v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
-                    int num = (int)v;
-                    MoreAnt = Convert.ToString(num, 16).PadLeft(4, '0');
+                    MoreAnt = Convert.ToString((int)v, 16).PadLeft(4, '0');
                 }
                 else
                 {
@@ -2331,8 +2330,7 @@ namespace uhfreader
                             v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
-                    int num = (int)v;
-                    MoreAnt = Convert.ToString(num, 16).PadLeft(4, '0');
+                    MoreAnt = Convert.ToString((int)v, 16).PadLeft(4, '0');
                 }
                 else
                 {
@@ -2407,8 +2405,7 @@ namespace uhfreader
                             v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
-                    int num = (int)v;
-                    MoreAnt = Convert.ToString(num, 16).PadLeft(4, '0');
+                    MoreAnt = Convert.ToString((int)v, 16).PadLeft(4, '0');
                 }
                 else
                 {
@@ -2476,8 +2473,7 @@ namespace uhfreader
                             v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
-                    int num = (int)v;
-                    MoreAnt = Convert.ToString(num, 16).PadLeft(4, '0');
+                    MoreAnt = Convert.ToString((int)v, 16).PadLeft(4, '0');
                 }
                 else
                 {
@@ -2538,8 +2534,7 @@ namespace uhfreader
                             v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
-                    int num = (int)v;
-                    MoreAnt = Convert.ToString(num, 16).PadLeft(4, '0');
+                    MoreAnt = Convert.ToString((int)v, 16).PadLeft(4, '0');
                 }
                 else
                 {
@@ -2607,8 +2602,7 @@ namespace uhfreader
                             v += Math.Pow(2, bits.Length - 9 - i);
                         }
                     }
-                    int num = (int)v;
-                    MoreAnt = Convert.ToString(num, 16).PadLeft(4, '0');
+                    MoreAnt = Convert.ToString((int)v, 16).PadLeft(4, '0');
                 }
                 else
                 {
