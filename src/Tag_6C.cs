@@ -1420,23 +1420,23 @@ namespace uhfreader
                 {
                     // Rounds up to whole 16-bit words of 4 hex characters each. For example, 10
                     // characters give 3 words.
-                    int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                    int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
                     // The word count goes into the top 5 bits of a 16-bit value. This prefix word
                     // is written ahead of the data starting at the default word address 0001. For
                     // example, 24 hex characters give 6 words, 6 << 11 = 0x3000, so the string
                     // "3000" is prepended.
-                    short cwords = (short)(cbytes << 11);
+                    short cwords = (short)(wordCount << 11);
                     string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                    // The padding length counts the prefix word as well, (cbytes + 1) * 4
-                    // characters. sWriteData is trimmed here, but cbytes was computed on the
+                    // The padding length counts the prefix word as well, (wordCount + 1) * 4
+                    // characters. sWriteData is trimmed here, but wordCount was computed on the
                     // untrimmed length.
-                    string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((cbytes + 1) * 4, '0');  // 需要写入的数据
+                    string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                     readParam += sWriteWords;
                 }
                 else
                 {
-                    int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                    string sWriteWords = (sWriteData).PadRight(cbytes * 4, '0');
+                    int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                    string sWriteWords = (sWriteData).PadRight(wordCount * 4, '0');
                     readParam += sWriteWords;
                 }
 
@@ -1486,12 +1486,12 @@ namespace uhfreader
                 readParam += "1|";
                 readParam += dataStartIndex.Equals("") ? "0001|" : dataStartIndex + "|";
 
-                int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
                 // Unlike WriteEPC, the word-count prefix here is added even when dataStartIndex is
                 // supplied.
-                short cwords = (short)(cbytes << 11);
+                short cwords = (short)(wordCount << 11);
                 string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((cbytes + 1) * 4, '0');  // 需要写入的数据
+                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                 readParam += sWriteWords + "|";
 
                 string sMatchWords = "";  // 需要匹配的数据
@@ -1551,10 +1551,10 @@ namespace uhfreader
                 readParam += "1|";
                 readParam += dataStartIndex.Equals("") ? "0001|" : dataStartIndex + "|";
 
-                int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                short cwords = (short)(cbytes << 11);
+                int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                short cwords = (short)(wordCount << 11);
                 string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((cbytes + 1) * 4, '0');  // 需要写入的数据
+                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                 readParam += sWriteWords + "|";
 
                 string sMatchWords = "";  // 需要匹配的数据
@@ -1609,10 +1609,10 @@ namespace uhfreader
                 readParam += "1|";
                 readParam += dataStartIndex.Equals("") ? "0001|" : dataStartIndex + "|";
 
-                int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                short cwords = (short)(cbytes << 11);
+                int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                short cwords = (short)(wordCount << 11);
                 string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((cbytes + 1) * 4, '0');  // 需要写入的数据
+                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                 readParam += sWriteWords + "|";
 
                 string sMatchWords = "";  // 需要匹配的数据
@@ -1695,8 +1695,8 @@ namespace uhfreader
                 // The offset is the start word, written as four hex digits: offset 12 gives "000C".
                 readParam += oLen.PadLeft(4, '0') + "|";
 
-                int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                string sWriteWords = sWriteData.Trim().PadRight(cbytes * 4, '0');
+                int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                string sWriteWords = sWriteData.Trim().PadRight(wordCount * 4, '0');
                 readParam += sWriteWords;
 
                 // The first option after the data opens a new '|' field, and any later option is
@@ -1759,8 +1759,8 @@ namespace uhfreader
                 // characters to the data.
                 readParam += (matchWordStartIndex).ToString().PadLeft(4, '0') + "|";
 
-                int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                string sWriteWords = sWriteData.Trim().PadRight(cbytes * 4, '0');
+                int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                string sWriteWords = sWriteData.Trim().PadRight(wordCount * 4, '0');
                 readParam += GetZeroStr(offset);
                 readParam += sWriteWords + "|";
 
@@ -1821,8 +1821,8 @@ namespace uhfreader
 
                 readParam += (matchWordStartIndex).ToString().PadLeft(4, '0') + "|";
 
-                int cbytes = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                string sWriteWords = sWriteData.Trim().PadRight(cbytes * 4, '0');
+                int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
+                string sWriteWords = sWriteData.Trim().PadRight(wordCount * 4, '0');
                 readParam += GetZeroStr(offset);
                 readParam += sWriteWords + "|";
 
