@@ -1425,12 +1425,12 @@ namespace uhfreader
                     // is written ahead of the data starting at the default word address 0001. For
                     // example, 24 hex characters give 6 words, 6 << 11 = 0x3000, so the string
                     // "3000" is prepended.
-                    short cwords = (short)(wordCount << 11);
-                    string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
+                    short prefixWord = (short)(wordCount << 11);
+                    string sPrefixWord = Convert.ToString(prefixWord, 16).PadLeft(4, '0');
                     // The padding length counts the prefix word as well, (wordCount + 1) * 4
                     // characters. sWriteData is trimmed here, but wordCount was computed on the
                     // untrimmed length.
-                    string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
+                    string sWriteWords = (sPrefixWord + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                     readParam += sWriteWords;
                 }
                 else
@@ -1489,9 +1489,9 @@ namespace uhfreader
                 int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
                 // Unlike WriteEPC, the word-count prefix here is added even when dataStartIndex is
                 // supplied.
-                short cwords = (short)(wordCount << 11);
-                string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
+                short prefixWord = (short)(wordCount << 11);
+                string sPrefixWord = Convert.ToString(prefixWord, 16).PadLeft(4, '0');
+                string sWriteWords = (sPrefixWord + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                 readParam += sWriteWords + "|";
 
                 string sMatchWords = "";  // 需要匹配的数据
@@ -1552,9 +1552,9 @@ namespace uhfreader
                 readParam += dataStartIndex.Equals("") ? "0001|" : dataStartIndex + "|";
 
                 int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                short cwords = (short)(wordCount << 11);
-                string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
+                short prefixWord = (short)(wordCount << 11);
+                string sPrefixWord = Convert.ToString(prefixWord, 16).PadLeft(4, '0');
+                string sWriteWords = (sPrefixWord + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                 readParam += sWriteWords + "|";
 
                 string sMatchWords = "";  // 需要匹配的数据
@@ -1610,9 +1610,9 @@ namespace uhfreader
                 readParam += dataStartIndex.Equals("") ? "0001|" : dataStartIndex + "|";
 
                 int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
-                short cwords = (short)(wordCount << 11);
-                string sBytes = Convert.ToString(cwords, 16).PadLeft(4, '0');
-                string sWriteWords = (sBytes + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
+                short prefixWord = (short)(wordCount << 11);
+                string sPrefixWord = Convert.ToString(prefixWord, 16).PadLeft(4, '0');
+                string sWriteWords = (sPrefixWord + sWriteData.Trim()).PadRight((wordCount + 1) * 4, '0');  // 需要写入的数据
                 readParam += sWriteWords + "|";
 
                 string sMatchWords = "";  // 需要匹配的数据
