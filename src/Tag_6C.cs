@@ -1685,15 +1685,15 @@ namespace uhfreader
                 }
                 readParam += "3|";
 
-                string oLen = offset.ToString("X");
+                string sOffset = offset.ToString("X");
                 // Offsets of more than 4 hex digits return 1 without sending anything. Note
                 // that 1 is also the code for a communication failure.
-                if (oLen.Length > 4)
+                if (sOffset.Length > 4)
                 {
                     return 1;
                 }
                 // The offset is the start word, written as four hex digits: offset 12 gives "000C".
-                readParam += oLen.PadLeft(4, '0') + "|";
+                readParam += sOffset.PadLeft(4, '0') + "|";
 
                 int wordCount = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;   // 对应EPC的字数
                 string sWriteWords = sWriteData.Trim().PadRight(wordCount * 4, '0');
