@@ -2831,8 +2831,8 @@ namespace uhfreader
                     iBit1 = 1;
                 }
                 // {0:X} gives a single hex digit here, because the value is at most 12.
-                string result = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
-                readParam += "3," + result + "000";
+                string sFlagDigit = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
+                readParam += "3," + sFlagDigit + "000";
 
                 string Result = CLReader.RFID_OPTION.QtTagOption(ConnID, readParam);
                 // Replies without '|' leave sRet empty, so an empty string means there is no
@@ -2876,8 +2876,8 @@ namespace uhfreader
                 {
                     iBit1 = 1;
                 }
-                string result = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
-                readParam += "3," + result + "000";
+                string sFlagDigit = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
+                readParam += "3," + sFlagDigit + "000";
 
                 string Result = CLReader.RFID_OPTION.QtTagOption(ConnID, readParam);
                 if (Result.Contains("|"))
@@ -2928,8 +2928,8 @@ namespace uhfreader
                 {
                     iBit1 = 1;
                 }
-                string result = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
-                readParam += "3," + result + "000";
+                string sFlagDigit = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
+                readParam += "3," + sFlagDigit + "000";
 
                 string Result = CLReader.RFID_OPTION.QtTagOption(ConnID, readParam);
                 if (Result.Contains("|"))
@@ -2980,8 +2980,8 @@ namespace uhfreader
                 {
                     iBit1 = 1;
                 }
-                string result = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
-                readParam += "3," + result + "000";
+                string sFlagDigit = string.Format("{0:X}", iBit0 * 8 + iBit1 * 4);
+                readParam += "3," + sFlagDigit + "000";
 
                 string Result = CLReader.RFID_OPTION.QtTagOption(ConnID, readParam);
                 if (Result.Contains("|"))
