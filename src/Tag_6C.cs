@@ -3007,10 +3007,10 @@ namespace uhfreader
             int iRet = -1;
             if (!string.IsNullOrEmpty(sMsg))
             {
-                String[] s = sMsg.Split('|');
-                if (s.Length == 2)
+                String[] fields = sMsg.Split('|');
+                if (fields.Length == 2)
                 {
-                    if (!int.TryParse(s[0], out iRet))
+                    if (!int.TryParse(fields[0], out iRet))
                     {
                         iRet = -1;
                     }
