@@ -924,8 +924,8 @@ namespace uhfreader
                 string sAntNum = ((int)antNum).ToString();
                 string readParam = sAntNum + "|" + ((int)readType).ToString().Trim();
                 // This is a fixed option set that combines option 7 with reserved, user and match
-                // blocks. antNum is not converted beyond its legacy meaning, so the method is
-                // limited to the documented antennas.
+                // blocks. antNum still goes through ConvertToNewParam like the other read paths,
+                // although the summary says extended antenna numbers are not supported.
                 readParam += "|7,01&4,000C03&3,000804&1,0300E000";
                 string sRet = CLReader.RFID_OPTION.GetEPC(ConnID, ConvertToNewParam(readParam));
                 iRet = this.GetReturn(sRet);
