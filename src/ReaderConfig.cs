@@ -60,12 +60,12 @@ namespace uhfreader
 
             int num = 0;
 
-            string[] data = oldParam.Split('|');
+            string[] fields = oldParam.Split('|');
 
             //54版本及以上的main版本就会大于255，兼容老版本
-            if (System.Convert.ToInt32(data[0]) > 255)
+            if (System.Convert.ToInt32(fields[0]) > 255)
             {
-                num = System.Convert.ToInt32(data[0]);
+                num = System.Convert.ToInt32(fields[0]);
 
                 // The checks run from the highest flag down, and each removes at most one flag.
                 // After the last one, num holds only the part below Antenna9, which is what the
@@ -139,31 +139,31 @@ namespace uhfreader
 
                 // The antenna bits above the low byte become a count of 256-sized steps. With
                 // Antenna9 to Antenna24 at 256 to 8388608, as GetReaderANT reads them, an input of
-                // 769 leaves num = 1 and gives sMain = (769 - 1) / 256 = 3.
-                int sMain = (System.Convert.ToInt32(data[0]) - num) / 256;
+                // 769 leaves num = 1 and gives highAntennaMask = (769 - 1) / 256 = 3.
+                int highAntennaMask = (System.Convert.ToInt32(fields[0]) - num) / 256;
 
-                for (int i = 1; i < data.Length; i++)
+                for (int i = 1; i < fields.Length; i++)
                 {
-                    Data += data[i] + "|";
+                    Data += fields[i] + "|";
                 }
 
                 // The trailing separator is trimmed before any field 25 is added, so the result
                 // never ends in '|'.
                 Data = Data.TrimEnd('|');
 
-                if (sMain > 0)
+                if (highAntennaMask > 0)
                 {
                     // If the last field already holds "key,value" pairs, field 25 joins them with
                     // '&'. Otherwise '|' opens a new optional-field section.
-                    if (data[data.Length - 1].Contains(","))
+                    if (fields[fields.Length - 1].Contains(","))
                     {
-                        // sMain is written in hex and left-padded to four digits, so 15 becomes
+                        // highAntennaMask is written in hex and left-padded to four digits, so 15 becomes
                         // "25,000f".
-                        Data += "&25," + Convert.ToString(sMain, 16).PadLeft(4, '0');
+                        Data += "&25," + Convert.ToString(highAntennaMask, 16).PadLeft(4, '0');
                     }
                     else
                     {
-                        Data += "|25," + Convert.ToString(sMain, 16).PadLeft(4, '0');
+                        Data += "|25," + Convert.ToString(highAntennaMask, 16).PadLeft(4, '0');
                     }
                 }
 
