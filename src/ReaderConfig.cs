@@ -374,11 +374,11 @@ namespace uhfreader
             {
                 foreach (String item in sMsg)
                 {
-                    String[] t = item.Split(',');
+                    String[] pair = item.Split(',');
 
-                    if (t.Length == 2)
+                    if (pair.Length == 2)
                     {
-                        dicRet.Add(System.Convert.ToInt32(t[0]), System.Convert.ToInt32(t[1]));
+                        dicRet.Add(System.Convert.ToInt32(pair[0]), System.Convert.ToInt32(pair[1]));
                     }
                 }
             }
