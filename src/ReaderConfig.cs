@@ -480,8 +480,8 @@ namespace uhfreader
             // The reply is expected as "seconds.milliseconds". Anything without exactly one point,
             // or with a non-numeric seconds part, yields an empty string.
             String[] sMsg = sRs.Split('.');
-            double temp=-1;
-            if (double.TryParse(sMsg[0], out temp) && sMsg.Length == 2)
+            double seconds=-1;
+            if (double.TryParse(sMsg[0], out seconds) && sMsg.Length == 2)
             {
                 // The epoch is shifted to local time, so the returned string is local time rather
                 // than UTC.
@@ -490,7 +490,7 @@ namespace uhfreader
                 // The seconds are added as milliseconds, then the fractional part is added as a
                 // whole number of milliseconds. For example, "1700000000.123" adds 1700000000000
                 // ms plus 123 ms.
-                start = start.AddMilliseconds(temp * 1000);
+                start = start.AddMilliseconds(seconds * 1000);
                 start = start.AddMilliseconds(System.Convert.ToDouble(sMsg[1]));
 
                 return start.ToString("yyyy.MM.dd HH:mm:ss.fff");
