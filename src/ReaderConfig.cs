@@ -1475,24 +1475,24 @@ namespace uhfreader
         /// This builds the channel list for one band, each channel formatted to three decimals. The
         /// end value is included when the float steps reach it. A band added twice is extended.
         /// </summary>
-        private void DIC_RFAddItem(Int32 index,float fStart,float fEnd,float jump)
+        private void DIC_RFAddItem(Int32 index,float fStart,float fEnd,float step)
         {
-            List<String> iList = new List<string>();
+            List<String> labels = new List<string>();
 
             // The steps accumulate in float, so the "F3" formatting is what keeps the labels like
             // "920.875".
-            for (float chY = fStart; chY <= fEnd; chY += jump)
+            for (float freq = fStart; freq <= fEnd; freq += step)
             {
-                iList.Add(chY.ToString("F3"));
+                labels.Add(freq.ToString("F3"));
             }
 
             if (!DIC_RF.ContainsKey(index))
             {
-                DIC_RF.Add(index, iList);
+                DIC_RF.Add(index, labels);
             }
             else
             {
-                foreach (String item in iList )
+                foreach (String item in labels )
                 {
                     DIC_RF[index].Add(item);
                 }
