@@ -2611,10 +2611,10 @@ namespace uhfreader
                         {
                             break;
                         }                            
-                        int count = Convert.ToInt32(data.Substring(0, 8), 16);
+                        int pageIndex = Convert.ToInt32(data.Substring(0, 8), 16);
                         // "FFFFFFFF" marks the last page. Any other index that does not match the
                         // expected page number ends the transfer, and the page is not written.
-                        if (data.Substring(0, 8) != "FFFFFFFF" && count != j)
+                        if (data.Substring(0, 8) != "FFFFFFFF" && pageIndex != j)
                         {
                             break;
                         }
