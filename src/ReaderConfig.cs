@@ -2011,51 +2011,51 @@ namespace uhfreader
 
                 Int32 iCode = (Int32)triggerCode;
 
-                if (iCode == 0)
+                if (iCode == (Int32)eTriggerCode.Single_Antenna_read_EPC)
                 {
                     param += "021000020101|";
                 }
-                else if (iCode == 1)
+                else if (iCode == (Int32)eTriggerCode.Single_Antenna_read_EPC_and_TID)
                 {
                     param += "021000050101020006|";
                 }
-                else if (iCode == 2)
+                else if (iCode == (Int32)eTriggerCode.Double_Antenna_read_EPC)
                 {
                     param += "021000020301|";
                 }
-                else if (iCode == 3)
+                else if (iCode == (Int32)eTriggerCode.Double_Antenna_read_EPC_and_TID)
                 {
                     param += "021000050301020006|";
                 }
-                else if (iCode == 4)
+                else if (iCode == (Int32)eTriggerCode.Four_Antenna_read_EPC)
                 {
                     param += "021000020F01|";
                 }
-                else if (iCode == 5)
+                else if (iCode == (Int32)eTriggerCode.Four_Antenna_read_EPC_and_TID)
                 {
                     param += "021000050F01020006|";
                 }
-                else if (iCode == 6)
+                else if (iCode == (Int32)eTriggerCode.Eight_Antenna_read_EPC)
                 {
                     param += "02100002FF01|";
                 }
-                else if (iCode == 7)
+                else if (iCode == (Int32)eTriggerCode.Eight_Antenna_read_EPC_and_TID)
                 {
                     param += "02100005FF01020006|";
                 }
-                else if (iCode == 8)
+                else if (iCode == (Int32)eTriggerCode.Antenna12_read_EPC)
                 {
                     param += "02100005FF010A000F|";
                 }
-                else if (iCode == 9)
+                else if (iCode == (Int32)eTriggerCode.Antenna12_read_EPC_and_TID)
                 {
                     param += "02100008FF010200060A000F|";
                 }
-                else if (iCode == 10)
+                else if (iCode == (Int32)eTriggerCode.Antenna24_read_EPC)
                 {
                     param += "02100005FF010AFFFF|";
                 }
-                else if (iCode == 11)
+                else if (iCode == (Int32)eTriggerCode.Antenna24_read_EPC_and_TID)
                 {
                     param += "02100008FF010200060AFFFF|";
                 }
@@ -2077,7 +2077,7 @@ namespace uhfreader
 
                 // Stop mode 0 carries the upload flag as optional field 2, with true sent as 0 and
                 // false as 1.
-                if ((Int32)triggeerStop == 0)
+                if (triggeerStop == eTriggerStop.OFF)
                 {
                     if (isUpload)
                     {
