@@ -1546,122 +1546,122 @@ namespace uhfreader
 
                 // These thresholds are powers of two, from 2^23 down to 1. Each range check
                 // assumes the higher bits were already removed, so the order must stay descending.
-                if (num >= 8388608)
+                if (num >= (Int32)eAntennaNo.Antenna24)
                 {
                     iRs |= eAntennaNo.Antenna24;
-                    num -= 8388608;
+                    num -= (Int32)eAntennaNo.Antenna24;
                 }
-                if (num >= 4194304 && num < 8388608)
+                if (num >= (Int32)eAntennaNo.Antenna23 && num < (Int32)eAntennaNo.Antenna24)
                 {
                     iRs |= eAntennaNo.Antenna23;
-                    num -= 4194304;
+                    num -= (Int32)eAntennaNo.Antenna23;
                 }
-                if (num >= 2097152 && num < 4194304)
+                if (num >= (Int32)eAntennaNo.Antenna22 && num < (Int32)eAntennaNo.Antenna23)
                 {
                     iRs |= eAntennaNo.Antenna22;
-                    num -= 2097152;
+                    num -= (Int32)eAntennaNo.Antenna22;
                 }
-                if (num >= 1048576 && num < 2097152)
+                if (num >= (Int32)eAntennaNo.Antenna21 && num < (Int32)eAntennaNo.Antenna22)
                 {
                     iRs |= eAntennaNo.Antenna21;
-                    num -= 1048576;
+                    num -= (Int32)eAntennaNo.Antenna21;
                 }
-                if (num >= 524288 && num < 1048576)
+                if (num >= (Int32)eAntennaNo.Antenna20 && num < (Int32)eAntennaNo.Antenna21)
                 {
                     iRs |= eAntennaNo.Antenna20;
-                    num -= 524288;
+                    num -= (Int32)eAntennaNo.Antenna20;
                 }
-                if (num >= 262144 && num < 524288)
+                if (num >= (Int32)eAntennaNo.Antenna19 && num < (Int32)eAntennaNo.Antenna20)
                 {
                     iRs |= eAntennaNo.Antenna19;
-                    num -= 262144;
+                    num -= (Int32)eAntennaNo.Antenna19;
                 }
-                if (num >= 131072 && num < 262144)
+                if (num >= (Int32)eAntennaNo.Antenna18 && num < (Int32)eAntennaNo.Antenna19)
                 {
                     iRs |= eAntennaNo.Antenna18;
-                    num -= 131072;
+                    num -= (Int32)eAntennaNo.Antenna18;
                 }
-                if (num >= 65536 && num < 131072)
+                if (num >= (Int32)eAntennaNo.Antenna17 && num < (Int32)eAntennaNo.Antenna18)
                 {
                     iRs |= eAntennaNo.Antenna17;
-                    num -= 65536;
+                    num -= (Int32)eAntennaNo.Antenna17;
                 }
-                if (num >= 32768 && num < 65536)
+                if (num >= (Int32)eAntennaNo.Antenna16 && num < (Int32)eAntennaNo.Antenna17)
                 {
                     iRs |= eAntennaNo.Antenna16;
-                    num -= 32768;
+                    num -= (Int32)eAntennaNo.Antenna16;
                 }
-                if (num >= 16384 && num < 32768)
+                if (num >= (Int32)eAntennaNo.Antenna15 && num < (Int32)eAntennaNo.Antenna16)
                 {
                     iRs |= eAntennaNo.Antenna15;
-                    num -= 16384;
+                    num -= (Int32)eAntennaNo.Antenna15;
                 }
-                if (num >= 8192 && num < 16384)
+                if (num >= (Int32)eAntennaNo.Antenna14 && num < (Int32)eAntennaNo.Antenna15)
                 {
                     iRs |= eAntennaNo.Antenna14;
-                    num -= 8192;
+                    num -= (Int32)eAntennaNo.Antenna14;
                 }
-                if (num >= 4096 && num < 8192)
+                if (num >= (Int32)eAntennaNo.Antenna13 && num < (Int32)eAntennaNo.Antenna14)
                 {
                     iRs |= eAntennaNo.Antenna13;
-                    num -= 4096;
+                    num -= (Int32)eAntennaNo.Antenna13;
                 }
-                if (num >= 2048 && num < 4096)
+                if (num >= (Int32)eAntennaNo.Antenna12 && num < (Int32)eAntennaNo.Antenna13)
                 {
                     iRs |= eAntennaNo.Antenna12;
-                    num -= 2048;
+                    num -= (Int32)eAntennaNo.Antenna12;
                 }
-                if (num >= 1024 && num < 2048)
+                if (num >= (Int32)eAntennaNo.Antenna11 && num < (Int32)eAntennaNo.Antenna12)
                 {
                     iRs |= eAntennaNo.Antenna11;
-                    num -= 1024;
+                    num -= (Int32)eAntennaNo.Antenna11;
                 }
-                if (num >= 512 && num < 1024)
+                if (num >= (Int32)eAntennaNo.Antenna10 && num < (Int32)eAntennaNo.Antenna11)
                 {
                     iRs |= eAntennaNo.Antenna10;
-                    num -= 512;
+                    num -= (Int32)eAntennaNo.Antenna10;
                 }
-                if (num >= 256 && num < 512)
+                if (num >= (Int32)eAntennaNo.Antenna9 && num < (Int32)eAntennaNo.Antenna10)
                 {
                     iRs |= eAntennaNo.Antenna9;
-                    num -= 256;
+                    num -= (Int32)eAntennaNo.Antenna9;
                 }
-                if (num >= 128 && num < 256)
+                if (num >= (Int32)eAntennaNo.Antenna8 && num < (Int32)eAntennaNo.Antenna9)
                 {
                     iRs |= eAntennaNo.Antenna8;
-                    num -= 128;
+                    num -= (Int32)eAntennaNo.Antenna8;
                 }
-                if (num >= 64 && num < 128)
+                if (num >= (Int32)eAntennaNo.Antenna7 && num < (Int32)eAntennaNo.Antenna8)
                 {
                     iRs |= eAntennaNo.Antenna7;
-                    num -= 64;
+                    num -= (Int32)eAntennaNo.Antenna7;
                 }
-                if (num >= 32 && num < 64)
+                if (num >= (Int32)eAntennaNo.Antenna6 && num < (Int32)eAntennaNo.Antenna7)
                 {
                     iRs |= eAntennaNo.Antenna6;
-                    num -= 32;
+                    num -= (Int32)eAntennaNo.Antenna6;
                 }
-                if (num >= 16 && num < 32)
+                if (num >= (Int32)eAntennaNo.Antenna5 && num < (Int32)eAntennaNo.Antenna6)
                 {
                     iRs |= eAntennaNo.Antenna5;
-                    num -= 16;
+                    num -= (Int32)eAntennaNo.Antenna5;
                 }
-                if (num >= 8 && num < 16)
+                if (num >= (Int32)eAntennaNo.Antenna4 && num < (Int32)eAntennaNo.Antenna5)
                 {
                     iRs |= eAntennaNo.Antenna4;
-                    num -= 8;
+                    num -= (Int32)eAntennaNo.Antenna4;
                 }
-                if (num >= 4 && num < 8)
+                if (num >= (Int32)eAntennaNo.Antenna3 && num < (Int32)eAntennaNo.Antenna4)
                 {
                     iRs |= eAntennaNo.Antenna3;
-                    num -= 4;
+                    num -= (Int32)eAntennaNo.Antenna3;
                 }
-                if (num >= 2 && num < 4)
+                if (num >= (Int32)eAntennaNo.Antenna2 && num < (Int32)eAntennaNo.Antenna3)
                 {
                     iRs |= eAntennaNo.Antenna2;
-                    num -= 2;
+                    num -= (Int32)eAntennaNo.Antenna2;
                 }
-                if (num >= 1 && num < 2)
+                if (num >= (Int32)eAntennaNo.Antenna1 && num < (Int32)eAntennaNo.Antenna2)
                 {
                     iRs |= eAntennaNo.Antenna1;
                 }
