@@ -1713,122 +1713,122 @@ namespace uhfreader
 
                 // The mask is decoded from the highest bit down, and each number is prepended. The
                 // list comes out in ascending order, for example 769 gives "1,9,10".
-                if (num >= 8388608)
+                if (num >= (Int32)eAntennaNo.Antenna24)
                 {
                     Data = "24," + Data;
-                    num -= 8388608;
+                    num -= (Int32)eAntennaNo.Antenna24;
                 }
-                if (num >= 4194304 && num < 8388608)
+                if (num >= (Int32)eAntennaNo.Antenna23 && num < (Int32)eAntennaNo.Antenna24)
                 {
                     Data = "23," + Data;
-                    num -= 4194304;
+                    num -= (Int32)eAntennaNo.Antenna23;
                 }
-                if (num >= 2097152 && num < 4194304)
+                if (num >= (Int32)eAntennaNo.Antenna22 && num < (Int32)eAntennaNo.Antenna23)
                 {
                     Data = "22," + Data;
-                    num -= 2097152;
+                    num -= (Int32)eAntennaNo.Antenna22;
                 }
-                if (num >= 1048576 && num < 2097152)
+                if (num >= (Int32)eAntennaNo.Antenna21 && num < (Int32)eAntennaNo.Antenna22)
                 {
                     Data = "21," + Data;
-                    num -= 1048576;
+                    num -= (Int32)eAntennaNo.Antenna21;
                 }
-                if (num >= 524288 && num < 1048576)
+                if (num >= (Int32)eAntennaNo.Antenna20 && num < (Int32)eAntennaNo.Antenna21)
                 {
                     Data = "20," + Data;
-                    num -= 524288;
+                    num -= (Int32)eAntennaNo.Antenna20;
                 }
-                if (num >= 262144 && num < 524288)
+                if (num >= (Int32)eAntennaNo.Antenna19 && num < (Int32)eAntennaNo.Antenna20)
                 {
                     Data = "19," + Data;
-                    num -= 262144;
+                    num -= (Int32)eAntennaNo.Antenna19;
                 }
-                if (num >= 131072 && num < 262144)
+                if (num >= (Int32)eAntennaNo.Antenna18 && num < (Int32)eAntennaNo.Antenna19)
                 {
                     Data = "18," + Data;
-                    num -= 131072;
+                    num -= (Int32)eAntennaNo.Antenna18;
                 }
-                if (num >= 65536 && num < 131072)
+                if (num >= (Int32)eAntennaNo.Antenna17 && num < (Int32)eAntennaNo.Antenna18)
                 {
                     Data = "17," + Data;
-                    num -= 65536;
+                    num -= (Int32)eAntennaNo.Antenna17;
                 }
-                if (num >= 32768 && num < 65536)
+                if (num >= (Int32)eAntennaNo.Antenna16 && num < (Int32)eAntennaNo.Antenna17)
                 {
                     Data = "16," + Data;
-                    num -= 32768;
+                    num -= (Int32)eAntennaNo.Antenna16;
                 }
-                if (num >= 16384 && num < 32768)
+                if (num >= (Int32)eAntennaNo.Antenna15 && num < (Int32)eAntennaNo.Antenna16)
                 {
                     Data = "15," + Data;
-                    num -= 16384;
+                    num -= (Int32)eAntennaNo.Antenna15;
                 }
-                if (num >= 8192 && num < 16384)
+                if (num >= (Int32)eAntennaNo.Antenna14 && num < (Int32)eAntennaNo.Antenna15)
                 {
                     Data = "14," + Data;
-                    num -= 8192;
+                    num -= (Int32)eAntennaNo.Antenna14;
                 }
-                if (num >= 4096 && num < 8192)
+                if (num >= (Int32)eAntennaNo.Antenna13 && num < (Int32)eAntennaNo.Antenna14)
                 {
                     Data = "13," + Data;
-                    num -= 4096;
+                    num -= (Int32)eAntennaNo.Antenna13;
                 }
-                if (num >= 2048 && num < 4096)
+                if (num >= (Int32)eAntennaNo.Antenna12 && num < (Int32)eAntennaNo.Antenna13)
                 {
                     Data = "12," + Data;
-                    num -= 2048;
+                    num -= (Int32)eAntennaNo.Antenna12;
                 }
-                if (num >= 1024 && num < 2048)
+                if (num >= (Int32)eAntennaNo.Antenna11 && num < (Int32)eAntennaNo.Antenna12)
                 {
                     Data = "11," + Data;
-                    num -= 1024;
+                    num -= (Int32)eAntennaNo.Antenna11;
                 }
-                if (num >= 512 && num < 1024)
+                if (num >= (Int32)eAntennaNo.Antenna10 && num < (Int32)eAntennaNo.Antenna11)
                 {
                     Data = "10," + Data;
-                    num -= 512;
+                    num -= (Int32)eAntennaNo.Antenna10;
                 }
-                if (num >= 256 && num < 512)
+                if (num >= (Int32)eAntennaNo.Antenna9 && num < (Int32)eAntennaNo.Antenna10)
                 {
                     Data = "9," + Data;
-                    num -= 256;
+                    num -= (Int32)eAntennaNo.Antenna9;
                 }
-                if (num >= 128 && num < 256)
+                if (num >= (Int32)eAntennaNo.Antenna8 && num < (Int32)eAntennaNo.Antenna9)
                 {
                     Data = "8," + Data;
-                    num -= 128;
+                    num -= (Int32)eAntennaNo.Antenna8;
                 }
-                if (num >= 64 && num < 128)
+                if (num >= (Int32)eAntennaNo.Antenna7 && num < (Int32)eAntennaNo.Antenna8)
                 {
                     Data = "7," + Data;
-                    num -= 64;
+                    num -= (Int32)eAntennaNo.Antenna7;
                 }
-                if (num >= 32 && num < 64)
+                if (num >= (Int32)eAntennaNo.Antenna6 && num < (Int32)eAntennaNo.Antenna7)
                 {
                     Data = "6," + Data;
-                    num -= 32;
+                    num -= (Int32)eAntennaNo.Antenna6;
                 }
-                if (num >= 16 && num < 32)
+                if (num >= (Int32)eAntennaNo.Antenna5 && num < (Int32)eAntennaNo.Antenna6)
                 {
                     Data = "5," + Data;
-                    num -= 16;
+                    num -= (Int32)eAntennaNo.Antenna5;
                 }
-                if (num >= 8 && num < 16)
+                if (num >= (Int32)eAntennaNo.Antenna4 && num < (Int32)eAntennaNo.Antenna5)
                 {
                     Data = "4," + Data;
-                    num -= 8;
+                    num -= (Int32)eAntennaNo.Antenna4;
                 }
-                if (num >= 4 && num < 8)
+                if (num >= (Int32)eAntennaNo.Antenna3 && num < (Int32)eAntennaNo.Antenna4)
                 {
                     Data = "3," + Data;
-                    num -= 4;
+                    num -= (Int32)eAntennaNo.Antenna3;
                 }
-                if (num >= 2 && num < 4)
+                if (num >= (Int32)eAntennaNo.Antenna2 && num < (Int32)eAntennaNo.Antenna3)
                 {
                     Data = "2," + Data;
-                    num -= 2;
+                    num -= (Int32)eAntennaNo.Antenna2;
                 }
-                if (num >= 1 && num < 2)
+                if (num >= (Int32)eAntennaNo.Antenna1 && num < (Int32)eAntennaNo.Antenna2)
                 {
                     Data = "1," + Data;
                 }
