@@ -605,14 +605,14 @@ namespace uhfreader
                     gsResult += sWriteData;
                     gsResult += "|2," + accessPassword;
 
-                    string maxStr = "";
+                    string matchStr = "";
                     //匹配EPC
-                    maxStr += "10";//matchType
+                    matchStr += "10";//matchType
                     // This EPC match start is index*16 with no +1, unlike WriteEPC_MatchEPC.
-                    maxStr += GetHexStringByUInt16((UInt16)(matchWordStartIndex * 16));
-                    maxStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4));
-                    maxStr += sMatchData.Trim();
-                    gsResult += "&1," + maxStr;
+                    matchStr += GetHexStringByUInt16((UInt16)(matchWordStartIndex * 16));
+                    matchStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4));
+                    matchStr += sMatchData.Trim();
+                    gsResult += "&1," + matchStr;
 
                     string sResult = CLReader.RFID_OPTION.WriteGB(ConnID, gsResult);
                     nRet = GetReturn(sResult);
@@ -666,13 +666,13 @@ namespace uhfreader
                     gsResult += sWriteData;
                     gsResult += "|2," + accessPassword;
 
-                    string maxStr = "";
+                    string matchStr = "";
                     //匹配TID
-                    maxStr += "00";//matchType
-                    maxStr += GetHexStringByUInt16((UInt16)(matchWordStartIndex * 16));
-                    maxStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4));
-                    maxStr += sMatchData.Trim();
-                    gsResult += "&1," + maxStr;
+                    matchStr += "00";//matchType
+                    matchStr += GetHexStringByUInt16((UInt16)(matchWordStartIndex * 16));
+                    matchStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4));
+                    matchStr += sMatchData.Trim();
+                    gsResult += "&1," + matchStr;
 
                     string sResult = CLReader.RFID_OPTION.WriteGB(ConnID, gsResult);
                     nRet = GetReturn(sResult);
@@ -699,13 +699,13 @@ namespace uhfreader
                     gsResult += sWriteData;
                     gsResult += "|2," + accessPassword;
 
-                    string maxStr = "";
+                    string matchStr = "";
                     //匹配EPC
-                    maxStr += "10";//matchType
-                    maxStr += GetHexStringByUInt16((UInt16)(matchWordStartIndex * 16));
-                    maxStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4));
-                    maxStr += sMatchData.Trim();
-                    gsResult += "&1," + maxStr;
+                    matchStr += "10";//matchType
+                    matchStr += GetHexStringByUInt16((UInt16)(matchWordStartIndex * 16));
+                    matchStr += MyHelper.MyString.ByteToString((Byte)(sMatchData.Trim().Length * 4));
+                    matchStr += sMatchData.Trim();
+                    gsResult += "&1," + matchStr;
 
                     string sResult = CLReader.RFID_OPTION.WriteGB(ConnID, gsResult);
                     nRet = GetReturn(sResult);
