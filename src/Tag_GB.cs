@@ -447,12 +447,12 @@ namespace uhfreader
                 gsResult += "0004|";
                 // The data is rounded up to whole words and padded with '0', so "ABC" becomes
                 // "ABC0".
-                int encLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
-                string wEPC = sWriteData.Trim().PadRight(encLen * 4, '0');
+                int dataLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
+                string wData = sWriteData.Trim().PadRight(dataLen * 4, '0');
                 // offset is written as that many leading '0' hex characters ahead of the data, not
                 // as an address value; offset 3 adds "000".
                 gsResult += GetZeroStr(offset);//起始地址是十六进制
-                gsResult += wEPC;
+                gsResult += wData;
                 string sResult = CLReader.RFID_OPTION.WriteGB(ConnID, gsResult);
                 nRet = GetReturn(sResult);
                 return nRet;
@@ -471,10 +471,10 @@ namespace uhfreader
                 gsResult += ((int)antNum).ToString() + "|";
                 gsResult += (childAreaNum + 48).ToString() + "|";
                 gsResult += "0004|";
-                int encLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
-                string wEPC = sWriteData.Trim().PadRight(encLen * 4, '0');
+                int dataLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
+                string wData = sWriteData.Trim().PadRight(dataLen * 4, '0');
                 gsResult += GetZeroStr(offset);//起始地址是十六进制
-                gsResult += wEPC + "|";
+                gsResult += wData + "|";
                 string matchStr = "";
                 //匹配EPC
                 matchStr += "10";//matchType
@@ -504,10 +504,10 @@ namespace uhfreader
                 gsResult += ((int)antNum).ToString() + "|";
                 gsResult += (childAreaNum + 48).ToString() + "|";
                 gsResult += "0004|";
-                int encLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
-                string wEPC = sWriteData.Trim().PadRight(encLen * 4, '0');
+                int dataLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
+                string wData = sWriteData.Trim().PadRight(dataLen * 4, '0');
                 gsResult += GetZeroStr(offset);//起始地址是十六进制
-                gsResult += wEPC +"|";
+                gsResult += wData +"|";
                 string matchStr = "";
                 //匹配TID
                 matchStr += "00";//matchType
