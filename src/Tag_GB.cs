@@ -443,7 +443,7 @@ namespace uhfreader
             {
                 string gsResult = "";
                 gsResult += ((int)antNum).ToString() + "|";
-                gsResult += (childAreaNum + 48).ToString() + "|";
+                gsResult += (childAreaNum + (int)eLockAreaGB.UserData).ToString() + "|";
                 gsResult += "0004|";
                 // The data is rounded up to whole words and padded with '0', so "ABC" becomes
                 // "ABC0".
@@ -469,7 +469,7 @@ namespace uhfreader
             {
                 string gsResult = "";
                 gsResult += ((int)antNum).ToString() + "|";
-                gsResult += (childAreaNum + 48).ToString() + "|";
+                gsResult += (childAreaNum + (int)eLockAreaGB.UserData).ToString() + "|";
                 gsResult += "0004|";
                 int dataLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
                 string wData = sWriteData.Trim().PadRight(dataLen * 4, '0');
@@ -502,7 +502,7 @@ namespace uhfreader
             {
                 string gsResult = "";
                 gsResult += ((int)antNum).ToString() + "|";
-                gsResult += (childAreaNum + 48).ToString() + "|";
+                gsResult += (childAreaNum + (int)eLockAreaGB.UserData).ToString() + "|";
                 gsResult += "0004|";
                 int dataLen = sWriteData.Length % 4 == 0 ? sWriteData.Length / 4 : sWriteData.Length / 4 + 1;//数据域长度唯一
                 string wData = sWriteData.Trim().PadRight(dataLen * 4, '0');
