@@ -874,7 +874,7 @@ namespace uhfreader
 
         /// <summary>
         /// The reply is "status|...". A reply without '|' returns -2, and a null or empty reply
-        /// returns -1. If the first field is not numeric, TryParse sets the result to 0.
+        /// returns -1. A first field that is not numeric also returns -1.
         /// </summary>
         private int GetReturn(string sMsg)
         {
