@@ -43,19 +43,19 @@ namespace uhfreader
             {
                 string strSend = "";
                 strSend = ((int)antNum).ToString() + "|" + ((int)readType).ToString() + "|" + ((int)readerContent).ToString() + "|";
-                string strTmp1;
-                string strTmp2;
+                string strStart;
+                string strLen;
                 // readStart and readLen are cut to their low byte, so 256 sends 00 and 300 sends
                 // 2c; each becomes two lowercase hex digits, e.g. start 5 and length 16 give
                 // "0510".
                 byte bStart = (byte)(readStart);
-                strTmp1 = (bStart.ToString("x"));
-                strTmp2 = ((byte)(readLen)).ToString("x");
-                strTmp1 = strTmp1.Length == 2 ? strTmp1 : "0" + strTmp1;
-                strTmp2 = strTmp2.Length == 2 ? strTmp2 : "0" + strTmp2;
+                strStart = (bStart.ToString("x"));
+                strLen = ((byte)(readLen)).ToString("x");
+                strStart = strStart.Length == 2 ? strStart : "0" + strStart;
+                strLen = strLen.Length == 2 ? strLen : "0" + strLen;
                 // The read field is tagged "1," after the last "|", e.g. antenna 1, type 0,
                 // content 2, start 5, length 16 gives "1|0|2|1,0510".
-                strSend += "1," + strTmp1 + strTmp2;
+                strSend += "1," + strStart + strLen;
 
                 string strMsg = CLReader.RFID_OPTION.Get6B(ConnID, strSend);
                 iReturn = this.GetReturn(strMsg);
@@ -78,14 +78,14 @@ namespace uhfreader
             {
                 string strSend = "";
                 strSend = ((int)antNum).ToString() + "|" + ((int)readType).ToString() + "|" + ((int)readerContent).ToString() + "|";
-                string strTmp1;
-                string strTmp2;
+                string strStart;
+                string strLen;
                 byte bStart = (byte)(readStart);
-                strTmp1 = (bStart.ToString("x"));
-                strTmp2 = ((byte)(readLen)).ToString("x");
-                strTmp1 = strTmp1.Length == 2 ? strTmp1 : "0" + strTmp1;
-                strTmp2 = strTmp2.Length == 2 ? strTmp2 : "0" + strTmp2;
-                strSend += "1," + strTmp1 + strTmp2;
+                strStart = (bStart.ToString("x"));
+                strLen = ((byte)(readLen)).ToString("x");
+                strStart = strStart.Length == 2 ? strStart : "0" + strStart;
+                strLen = strLen.Length == 2 ? strLen : "0" + strLen;
+                strSend += "1," + strStart + strLen;
                 // The match field follows the read field after "&" with tag "2,", and sMatchData
                 // is passed through unchecked, e.g. "…|1,0510&2,<TID>".
                 strSend += "&2," + sMatchData;
