@@ -48,8 +48,7 @@ namespace uhfreader
                 // readStart and readLen are cut to their low byte, so 256 sends 00 and 300 sends
                 // 2c; each becomes two lowercase hex digits, e.g. start 5 and length 16 give
                 // "0510".
-                byte bStart = (byte)(readStart);
-                strStart = (bStart.ToString("x"));
+                strStart = ((byte)(readStart)).ToString("x");
                 strLen = ((byte)(readLen)).ToString("x");
                 strStart = strStart.Length == 2 ? strStart : "0" + strStart;
                 strLen = strLen.Length == 2 ? strLen : "0" + strLen;
@@ -80,8 +79,7 @@ namespace uhfreader
                 strSend = ((int)antNum).ToString() + "|" + ((int)readType).ToString() + "|" + ((int)readerContent).ToString() + "|";
                 string strStart;
                 string strLen;
-                byte bStart = (byte)(readStart);
-                strStart = (bStart.ToString("x"));
+                strStart = ((byte)(readStart)).ToString("x");
                 strLen = ((byte)(readLen)).ToString("x");
                 strStart = strStart.Length == 2 ? strStart : "0" + strStart;
                 strLen = strLen.Length == 2 ? strLen : "0" + strLen;
