@@ -254,9 +254,9 @@ namespace uhfreader.Models
 
                     index += 2;
 
-                    byte[] _PlasticNo1 = new byte[dataLen_PlasticNo2];
-                    Array.Copy(param, index, _PlasticNo1, 0, _PlasticNo1.Length);
-                    PlasticNo2 = MyString.ByteToString(_PlasticNo1);
+                    byte[] _PlasticNo2 = new byte[dataLen_PlasticNo2];
+                    Array.Copy(param, index, _PlasticNo2, 0, _PlasticNo2.Length);
+                    PlasticNo2 = MyString.ByteToString(_PlasticNo2);
                 }
                 index += dataLen_PlasticNo2;
 
@@ -272,9 +272,9 @@ namespace uhfreader.Models
 
                     index += 2;
 
-                    byte[] _MouldTID3 = new byte[dataLen_Tid3];
-                    Array.Copy(param, index, _MouldTID3, 0, _MouldTID3.Length);
-                    TakeTagEventTID = MyString.ByteToString(_MouldTID3);
+                    byte[] _TakeTagEventTID = new byte[dataLen_Tid3];
+                    Array.Copy(param, index, _TakeTagEventTID, 0, _TakeTagEventTID.Length);
+                    TakeTagEventTID = MyString.ByteToString(_TakeTagEventTID);
                 }
 
 
