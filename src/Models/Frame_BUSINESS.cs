@@ -153,16 +153,16 @@ namespace uhfreader.Models
                 // in integer arithmetic. For example, 1700000000 and 250000 give "1700000000.250".
                 string _Time = GetS32ByBytes(_utcTime, 0) + "." + GetS32ByBytes(_utcTime, 4) / 1000;
 
-                double _UtcTime = -1;
+                double _UtcSeconds = -1;
 
                 // The text always has a dot before the milliseconds, so it is read in the
                 // invariant culture, whatever the thread's culture uses as separators.
-                if (Double.TryParse(_Time, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _UtcTime))
+                if (Double.TryParse(_Time, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _UtcSeconds))
                 {
                     // The 1970 epoch is moved to local time before the seconds are added, so UTC
                     // holds local time, formatted to whole seconds.
                     System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-                    startTime = startTime.AddSeconds(_UtcTime);
+                    startTime = startTime.AddSeconds(_UtcSeconds);
                     UTC = startTime.ToString("yyyyMMddHHmmss");
                 }
                 index += 8;
