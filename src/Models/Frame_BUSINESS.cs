@@ -137,7 +137,7 @@ namespace uhfreader.Models
         {
             try
             {
-                string lastTime = MyString.ByteToString(param);
+                string paramHex = MyString.ByteToString(param);
 
                 int index = 0;
                 //命令类型
@@ -359,7 +359,7 @@ namespace uhfreader.Models
         {
             try
             {
-                string lastTime = MyString.ByteToString(param);
+                string paramHex = MyString.ByteToString(param);
 
                 int index = 0;
                 //结果
