@@ -427,12 +427,12 @@ namespace uhfreader
         private string GetZeroStr(int len)
         {
             if (len <= 0) return "";
-            string nullstr = string.Empty;
+            string zeros = string.Empty;
             for (int i = 0; i < len; i++)
             {
-                nullstr += "0";
+                zeros += "0";
             }
-            return nullstr;
+            return zeros;
         }
 
         //写标签用户数据
