@@ -932,20 +932,20 @@ namespace uhfreader
         ///</summary>
         protected byte[] GetReverseU16(UInt16 data)
         {
-            byte[] bitData = new byte[2];
-            bitData = BitConverter.GetBytes(data);
-            Array.Reverse(bitData);
-            return bitData;
+            byte[] bytes = new byte[2];
+            bytes = BitConverter.GetBytes(data);
+            Array.Reverse(bytes);
+            return bytes;
         }
         ///<summary>
         /// 反转32位数
         ///</summary>
         protected byte[] GetReverseU32(UInt32 data)
         {
-            byte[] bitData = new byte[4];
-            bitData = BitConverter.GetBytes(data);
-            Array.Reverse(bitData);
-            return bitData;
+            byte[] bytes = new byte[4];
+            bytes = BitConverter.GetBytes(data);
+            Array.Reverse(bytes);
+            return bytes;
         }
     }
 }
