@@ -49,13 +49,13 @@ namespace uhfreader.MyConnect
 
         static  void SendThread()
         {
-            int Port = 9091;
+            int GroupPort = 9091;
             string Ip = "230.1.1.116";
             // Binds a free local port that the system picks, so a second sender thread (a second
             // RdrInfoUpload) binds one of its own.
             UdpClient client = new UdpClient(0);
             client.JoinMulticastGroup(IPAddress.Parse(Ip));
-            IPEndPoint point = new IPEndPoint(IPAddress.Parse(Ip), Port);
+            IPEndPoint point = new IPEndPoint(IPAddress.Parse(Ip), GroupPort);
             while (true)
             {
                 // Sends the last payload first and then rebuilds it, so each packet reflects the
