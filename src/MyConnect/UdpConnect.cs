@@ -117,20 +117,20 @@ namespace uhfreader.MyConnect
         static string GetPort(string ConnID)
         {
             string ServerClientInfo = string.Empty;
-            string Port1 = string.Empty;
+            string ReaderPort = string.Empty;
             ServerClientInfo = CLReader.PARAM_SET.GetReaderServerOrClient(ConnID);
             string[] str = ServerClientInfo.Split('|');
             // Expects four "|" parts: mode, port, host server IP and host server port. The three
             // getters below depend on this same order.
             if (str.Length == 4)
             {
-                Port1 = str[1];
+                ReaderPort = str[1];
             }
             else
             {
-                Port1 = "Error";
+                ReaderPort = "Error";
             }
-            return Port1;
+            return ReaderPort;
         }
 
         static string GetHostServerIP(string ConnID)
@@ -267,7 +267,7 @@ namespace uhfreader.MyConnect
             string NetworkInfo = string.Empty;
             string NewIP = string.Empty;
             string NewMAC = string.Empty;
-            string Port = string.Empty;
+            string ReaderPort = string.Empty;
             string HostIP = string.Empty;
             string HostPort = string.Empty;
             string ModeSetting = string.Empty;
@@ -305,7 +305,7 @@ namespace uhfreader.MyConnect
                 }
                 if (m[0] == "Port")
                 {
-                    Port = m[1];
+                    ReaderPort = m[1];
                 }
                 if (m[0] == "HOST_SERVER_IP")
                 {
@@ -349,7 +349,7 @@ namespace uhfreader.MyConnect
                 if (ModeSetting == "0|")
                 {
                     // Server mode sends an empty port when no "Port" item came in.
-                    if (CLReader.PARAM_SET.SetReaderServerOrClient(ConnID, "0|1," + Port) != "0|OK")
+                    if (CLReader.PARAM_SET.SetReaderServerOrClient(ConnID, "0|1," + ReaderPort) != "0|OK")
                     {
                         backCount++;
                     }
