@@ -281,12 +281,12 @@ namespace uhfreader.MyConnect
             string[] RetArr = Backdata1.Split(',');
             foreach (string RetArrEach in RetArr)
             {
-                string[] m = RetArrEach.Split(new char[] { ':' }, 2);
-                // An item with no ':' gives a one-element array, so reading m[1] throws on any key
+                string[] kv = RetArrEach.Split(new char[] { ':' }, 2);
+                // An item with no ':' gives a one-element array, so reading kv[1] throws on any key
                 // that matches.
-                if (m[0] == "DHCP_SW")
+                if (kv[0] == "DHCP_SW")
                 {
-                    if (m[1] == "ON")
+                    if (kv[1] == "ON")
                     {
                         dhcp = "1";
                     }
@@ -295,31 +295,31 @@ namespace uhfreader.MyConnect
                         dhcp = "0";
                     }
                 }
-                if (m[0] == "IP")
+                if (kv[0] == "IP")
                 {
-                    NewIP = m[1];
+                    NewIP = kv[1];
                 }
-                if (m[0] == "MAC")
+                if (kv[0] == "MAC")
                 {
-                    NewMAC = m[1];
+                    NewMAC = kv[1];
                 }
-                if (m[0] == "Port")
+                if (kv[0] == "Port")
                 {
-                    ReaderPort = m[1];
+                    ReaderPort = kv[1];
                 }
-                if (m[0] == "HOST_SERVER_IP")
+                if (kv[0] == "HOST_SERVER_IP")
                 {
-                    HostIP = m[1];
+                    HostIP = kv[1];
                 }
-                if (m[0] == "HOST_SERVER_PORT")
+                if (kv[0] == "HOST_SERVER_PORT")
                 {
-                    HostPort = m[1];
+                    HostPort = kv[1];
                 }
-                if (m[0] == "MODE")
+                if (kv[0] == "MODE")
                 {
                     // Only the exact text "SERVER" selects server mode; anything else becomes
                     // client.
-                    if (m[1] == "SERVER")
+                    if (kv[1] == "SERVER")
                     {
                         ModeSetting = "0|";
                     }
