@@ -79,12 +79,12 @@ namespace uhfreader.MyConnect
         {
             string RdrName = string.Empty;
             string HardInfo = CLReader.PARAM_SET.GetReaderInformation(ConnID);
-            string[] str = HardInfo.Split('|');
+            string[] parts = HardInfo.Split('|');
             // Name is only taken from a three-part "|" reply, using the text of the middle part
             // before the first '_'. Any other reply gives "Error".
-            if (str.Length == 3)
+            if (parts.Length == 3)
             {
-                RdrName = str[1].Split('_')[0];
+                RdrName = parts[1].Split('_')[0];
             }
             else
             {
@@ -97,10 +97,10 @@ namespace uhfreader.MyConnect
         {
             string RdrIP = string.Empty;
             string NetworkInfo = CLReader.PARAM_SET.GetReaderNetworkPortParam(ConnID);
-            string[] str = NetworkInfo.Split('|');
-            if (str.Length == 3)
+            string[] parts = NetworkInfo.Split('|');
+            if (parts.Length == 3)
             {
-                RdrIP = str[0];
+                RdrIP = parts[0];
             }
             else
             {
@@ -119,12 +119,12 @@ namespace uhfreader.MyConnect
             string ServerClientInfo = string.Empty;
             string ReaderPort = string.Empty;
             ServerClientInfo = CLReader.PARAM_SET.GetReaderServerOrClient(ConnID);
-            string[] str = ServerClientInfo.Split('|');
+            string[] parts = ServerClientInfo.Split('|');
             // Expects four "|" parts: mode, port, host server IP and host server port. The three
             // getters below depend on this same order.
-            if (str.Length == 4)
+            if (parts.Length == 4)
             {
-                ReaderPort = str[1];
+                ReaderPort = parts[1];
             }
             else
             {
@@ -138,10 +138,10 @@ namespace uhfreader.MyConnect
             string ServerClientInfo = string.Empty;
             string ServerIp = string.Empty;
             ServerClientInfo = CLReader.PARAM_SET.GetReaderServerOrClient(ConnID);
-            string[] str = ServerClientInfo.Split('|');
-            if (str.Length == 4)
+            string[] parts = ServerClientInfo.Split('|');
+            if (parts.Length == 4)
             {
-                ServerIp = str[2];
+                ServerIp = parts[2];
             }
             else
             {
@@ -155,10 +155,10 @@ namespace uhfreader.MyConnect
             string ServerClientInfo = string.Empty;
             string ServerPort = string.Empty;
             ServerClientInfo = CLReader.PARAM_SET.GetReaderServerOrClient(ConnID);
-            string[] str = ServerClientInfo.Split('|');
-            if (str.Length == 4)
+            string[] parts = ServerClientInfo.Split('|');
+            if (parts.Length == 4)
             {
-                ServerPort = str[3];
+                ServerPort = parts[3];
             }
             else
             {
@@ -172,11 +172,11 @@ namespace uhfreader.MyConnect
             string ServerClientInfo = string.Empty;
             string mode = string.Empty;
             ServerClientInfo = CLReader.PARAM_SET.GetReaderServerOrClient(ConnID);
-            string[] str = ServerClientInfo.Split('|');
-            if (str.Length == 4)
+            string[] parts = ServerClientInfo.Split('|');
+            if (parts.Length == 4)
             {
                 // "0" means server. Every other value, including empty, is reported as client.
-                if (str[0].Equals("0"))
+                if (parts[0].Equals("0"))
                 {
                     mode = "Server";
                 }
@@ -197,10 +197,10 @@ namespace uhfreader.MyConnect
             string HardInfo = string.Empty;
             string NetState = string.Empty;
             HardInfo = CLReader.PARAM_SET.GetReaderInformation(ConnID);
-            string[] str = HardInfo.Split('|');
+            string[] parts = HardInfo.Split('|');
             // This only shows whether the info query returned three parts, not a measured link
             // state.
-            if (str.Length == 3)
+            if (parts.Length == 3)
             {
                 NetState = "ACTIVE";
             }
