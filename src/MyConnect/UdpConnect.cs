@@ -247,9 +247,9 @@ namespace uhfreader.MyConnect
         static string GetDHCPState(string ConnID)
         {
             string DHCPState = string.Empty;
-            string HardInfo = string.Empty;
-            HardInfo = CLReader.PARAM_SET.GetDHCP(ConnID);
-            if (HardInfo.Equals("0"))
+            string DHCPInfo = string.Empty;
+            DHCPInfo = CLReader.PARAM_SET.GetDHCP(ConnID);
+            if (DHCPInfo.Equals("0"))
             {
                 DHCPState = "OFF";
             }
