@@ -262,7 +262,7 @@ namespace uhfreader.MyConnect
 
         public static void RdrInfoSetting(string ConnID,string param)
         {
-            int backCount = 0;
+            int failCount = 0;
             string dhcp = string.Empty;
             string NetworkInfo = string.Empty;
             string NewIP = string.Empty;
@@ -334,14 +334,14 @@ namespace uhfreader.MyConnect
             // as a failure, and the later steps still run.
             if (dhcp != string.Empty && CLReader.PARAM_SET.SetDHCP(ConnID, dhcp) != "0|OK")
             {
-                backCount++;
+                failCount++;
             }
 
 
             if(NewMAC != string.Empty)
             {
                 if (CLReader.PARAM_SET.SetReaderMacParam(ConnID, NewMAC) != "0|OK")
-                    backCount++;
+                    failCount++;
             }
 
             if (ModeSetting != string.Empty)
@@ -351,7 +351,7 @@ namespace uhfreader.MyConnect
                     // Server mode sends an empty port when no "Port" item came in.
                     if (CLReader.PARAM_SET.SetReaderServerOrClient(ConnID, "0|1," + ReaderPort) != "0|OK")
                     {
-                        backCount++;
+                        failCount++;
                     }
                 }
                 else
@@ -359,7 +359,7 @@ namespace uhfreader.MyConnect
                     ServerClientInfo = ("1|2," + HostIP + "&3," + HostPort).TrimEnd('|');
                     if (CLReader.PARAM_SET.SetReaderServerOrClient(ConnID, ServerClientInfo) != "0|OK")
                     {
-                        backCount++;
+                        failCount++;
                     }
                 }
             }
@@ -377,20 +377,20 @@ namespace uhfreader.MyConnect
                     strNetPort = NewIP + "|" + strData[1] + "|" + strData[2];
                     if (CLReader.PARAM_SET.SetReaderNetworkPortParam(ConnID, strNetPort) != "0|OK")
                     {
-                        backCount++;
+                        failCount++;
                     }
                 }
                 else
                 {
-                    backCount++;
+                    failCount++;
                 }
             }
 
             // A message shows "0|OK" when everything succeeds, else the count of failed steps.
-            if (backCount == 0)
+            if (failCount == 0)
                 MessageBox.Show("0|OK");
             else
-                MessageBox.Show(backCount + "|Fail");
+                MessageBox.Show(failCount + "|Fail");
 
         }
     }
