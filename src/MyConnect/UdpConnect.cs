@@ -275,10 +275,9 @@ namespace uhfreader.MyConnect
 
             // Accepts "^KEY:value,KEY:value$". Splitting at the first ':' only keeps any further
             // colons in the value.
-            string Backdata = param.TrimStart('^');
-            string Backdata1 = Backdata.TrimEnd('$');
+            string Backdata = param.TrimStart('^').TrimEnd('$');
 
-            string[] RetArr = Backdata1.Split(',');
+            string[] RetArr = Backdata.Split(',');
             foreach (string RetArrEach in RetArr)
             {
                 string[] kv = RetArrEach.Split(new char[] { ':' }, 2);
