@@ -308,18 +308,18 @@ namespace uhfreader.MyConnect
         {
             try
             {
-                string[] ary = portParam.Split(':');
+                string[] parts = portParam.Split(':');
                 // Parity letters are lower case and map to the Win32 codes 0-4. Any other letter
                 // throws a KeyNotFoundException, which is wrapped below.
                 Dictionary<string, byte> parityDic = new Dictionary<string, byte> { { "n", 0 }, { "o", 1 }, { "e", 2 }, { "m", 3 }, { "s", 4 } };
 
-                PortNum = ary[0];
-                BaudRate = int.Parse(ary[1]);
-                Parity = parityDic[ary[2]];
-                ByteSize = byte.Parse(ary[3]);
+                PortNum = parts[0];
+                BaudRate = int.Parse(parts[1]);
+                Parity = parityDic[parts[2]];
+                ByteSize = byte.Parse(parts[3]);
                 // Fields past index 4 are ignored. Fewer than five fields throw an
                 // IndexOutOfRangeException. One stop bit is the Win32 code 0 (ONESTOPBIT), two is 2.
-                StopBits = ary[4] == "1" ? (byte)0 : byte.Parse(ary[4]);
+                StopBits = parts[4] == "1" ? (byte)0 : byte.Parse(parts[4]);
             }
             catch (Exception ex)
             {

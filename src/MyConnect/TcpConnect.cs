@@ -26,9 +26,9 @@ namespace uhfreader.MyConnect
         {
             ConnectName = tcpParam;
             ConnectType = (int)ConnType.TCP;
-            string[] ary = tcpParam.Split(':');
-            _IP = ary[0];
-            _Port = int.Parse(ary[1]);
+            string[] parts = tcpParam.Split(':');
+            _IP = parts[0];
+            _Port = int.Parse(parts[1]);
         }
 
         /// <summary>
