@@ -370,9 +370,9 @@ namespace uhfreader.Protocol
                         throw new Exception("MAC error");
                     return mac;
                 case "t":
-                    string[] t = value.Split('.');
-                    List<byte> time = new List<byte>(ToBigEndian(uint.Parse(t[0]), 4));
-                    time.AddRange(ToBigEndian(t.Length > 1 ? uint.Parse(t[1]) * 1000 : 0, 4));
+                    string[] parts = value.Split('.');
+                    List<byte> time = new List<byte>(ToBigEndian(uint.Parse(parts[0]), 4));
+                    time.AddRange(ToBigEndian(parts.Length > 1 ? uint.Parse(parts[1]) * 1000 : 0, 4));
                     return time.ToArray();
             }
             throw new Exception("Unknown type " + type);
