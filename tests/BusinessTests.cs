@@ -7,7 +7,7 @@ using Xunit;
 
 namespace uhfreader.Tests
 {
-    /// <summary>Job 26: the mould-station event and the TID-output upload.</summary>
+    /// <summary>The mould-station event and the TID-output upload.</summary>
     public class BusinessTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace uhfreader.Tests
 {
-    /// <summary>Jobs 1, 2, 3, 6, 9, 10: connections, raw commands, the API language.</summary>
+    /// <summary>Connections, raw commands, the API language.</summary>
     public class ConnectionTests
     {
         [Fact]

@@ -12,7 +12,7 @@ using Xunit;
 namespace uhfreader.Tests
 {
     /// <summary>
-    /// Jobs 7 and 8: device search and the reader-information multicast. Multicast stays inside the
+    /// Device search and the reader-information multicast. Multicast stays inside the
     /// test run's own network namespace (run-tests.sh); the MessageBox needs its Xvfb display.
     /// </summary>
     public class DeviceSearchTests : ISearchDevice

@@ -7,7 +7,7 @@ using Xunit;
 namespace uhfreader.Tests
 {
     /// <summary>
-    /// Job 4: USB HID readers (no HID device exists here). Job 5 (SerialConnect_WINAPI) opens ports on
+    /// USB HID readers (no HID device exists here). SerialConnect_WINAPI opens ports on
     /// Windows only; the settings it takes from the port text and the structs it passes are tested.
     /// </summary>
     public class HidTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace uhfreader.Tests
 {
-    /// <summary>Jobs 11, 12, 13, 14, 25: reader settings, Wi-Fi, upgrade, parameters by command id.</summary>
+    /// <summary>Reader settings, Wi-Fi, upgrade, parameters by command id.</summary>
     public class ReaderSettingsTests
     {
 

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace uhfreader.Tests
 {
-    /// <summary>Jobs 15, 16, 17: RFID settings, direct-device commands, the device authorization code.</summary>
+    /// <summary>RFID settings, direct-device commands, the device authorization code.</summary>
     public class RfidSettingsTests
     {
         private const string ParamError = "-3|Parameters error！";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace uhfreader.Tests
 {
-    /// <summary>Jobs 18-24: tag reads handed to the caller, writes, locks, destroy, 6B, GB, combined and multi-reader reads.</summary>
+    /// <summary>Tag reads handed to the caller, writes, locks, destroy, 6B, GB, combined and multi-reader reads.</summary>
     public class TagTests
     {
         private const string EpcA = "E20000000000000000000001", TidA = "E28011700000000000000A01";
