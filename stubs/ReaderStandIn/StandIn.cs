@@ -291,7 +291,7 @@ namespace ReaderStandIn
         /// <summary>The station of the last request in the 485 form; null when it came without one.</summary>
         public byte? Station;
 
-        /// <summary>Set while a read runs; a stop command or a new read clears it.</summary>
+        /// <summary>Moves on with each read and each stop command; a read runs while its own value is current.</summary>
         public volatile int ReadGeneration;
 
         public bool Closed { get; private set; }
