@@ -34,7 +34,7 @@ namespace uhfreader
             {
                 // Code 0 selects Chinese. Any other value, including negatives, falls through to
                 // English.
-                if (typeCode == 0)
+                if (typeCode == (int)eAPILanguage.Chinese)
                 {
                     S_TIMEOUT = "-2|通信超时！";
                     S_EXCPTION = "-3|参数错误！";

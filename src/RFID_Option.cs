@@ -23,7 +23,7 @@ namespace uhfreader
         {
             try
             {
-                if (typeCode == 0)
+                if (typeCode == (int)eAPILanguage.Chinese)
                 {
                     S_TIMEOUT = "-2|通信超时！";
                     S_EXCPTION = "-3|参数错误！";

@@ -28,7 +28,7 @@ namespace uhfreader.Protocol
         /// <summary>
         /// 失败文字的语言：0中文，1英文
         /// </summary>
-        public static int LanguageType = 1;
+        public static int LanguageType = (int)eAPILanguage.English;
 
         public const byte FLAG_UPLOAD = 0x10;
 
@@ -201,14 +201,14 @@ namespace uhfreader.Protocol
         protected string GetResult()
         {
             if (_Data.Length == 0)
-                return "-1|" + (LanguageType == 0 ? "应答为空" : "Empty reply");
+                return "-1|" + (LanguageType == (int)eAPILanguage.Chinese ? "应答为空" : "Empty reply");
             int code = _Data[0];
             if (code == 0)
                 return "0|OK";
             string[] text;
             if (!DIC_ERROR.TryGetValue(code, out text))
                 text = new string[] { "未知错误", "Unknown error" };
-            return code + "|" + text[LanguageType == 0 ? 0 : 1];
+            return code + "|" + text[LanguageType == (int)eAPILanguage.Chinese ? 0 : 1];
         }
 
         /// <summary>
